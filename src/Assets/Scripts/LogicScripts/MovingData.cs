@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class MovingData{
+    public Vector2 newCardPos;
+    public Vector2 [] arrayOfCardsCoordinatesBeforeMovement;
+    public LevelControl.Direction [] directionArray;
+    public CardData [] cardsToMove;
+
+    public MovingData(){
+        arrayOfCardsCoordinatesBeforeMovement = new Vector2[3];
+        directionArray = new LevelControl.Direction[3];
+        cardsToMove = new CardData[3];
+        NullifyData();
+    }
+
+
+    void NullifyData()
+    {
+        newCardPos = new Vector2 (0, 0);
+        for (int i = 0; i < 3; i++){
+            arrayOfCardsCoordinatesBeforeMovement[i] = new Vector2 (0, 0);
+            directionArray[i] = LevelControl.Direction.NULL;
+            cardsToMove[i] = null;
+        }
+    }
+
+
+    public void PrintCurrentDataForTesting()
+    {
+        PrintWrapper.Print("newCardPos = " + newCardPos);
+        for (int i = 0; i < 3; i++){
+            PrintWrapper.Print(i + ") card before movement = " + arrayOfCardsCoordinatesBeforeMovement[i]);
+            PrintWrapper.Print(i + ") direction = " + directionArray[i].ToString());
+        }
+    }
+} 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonAnimation : MonoBehaviour {
+
+	public void ShowPressedAnimation () {
+		this.GetComponent<Animator> ().SetTrigger ("Pressed");
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LogicNewCard_3_3 : LogicNewCard {
+
+}
