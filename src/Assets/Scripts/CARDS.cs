@@ -557,7 +557,7 @@ public class CARDS : MonoBehaviour {
     }
 
     //====================================================================
-    public CardSubType FindAvailableRandomSubTypeOfChosenTypeClosestToThisCardLevel(CardType cardType, ref int cardLevel, int recursionCounter) {
+    public CardSubType FindAvailableRandomSubTypeOfChosenTypeClosestToThisCardLevel(CardType cardType, ref int cardLevel, int recursionCounter = 0) {
         
         if (cardLevel > 0&&recursionCounter < 100) {
             List<CardSubType> availableSubTypesOfThisLvl = availableSubTypesOfThisCardLevel[cardLevel];

@@ -14,6 +14,7 @@ public class LevelControl : MonoBehaviour
         SHOWING_CHOICE_CHEST,
         MOVING,
         GAMEOVER,
+        NULL,
     }
 
     public enum PowerState

@@ -109,7 +109,7 @@ public class LogicHelperMethods : MonoBehaviour {
         return false;
     }
 
-    public void SwapTwoCards(CardData cardData1, CardData cardData2, float delay)
+    public void SwapTwoCards(CardData cardData1, CardData cardData2, float delay = 0f)
     {
         graphics.ExecuteCardAnimationForThisCardData(cardData1, new CardAnimationInstruction(CardGraphics.AnimationType.CHANGED, delay));
         graphics.ExecuteCardAnimationForThisCardData(cardData2, new CardAnimationInstruction(CardGraphics.AnimationType.CHANGED, delay));

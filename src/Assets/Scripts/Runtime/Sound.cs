@@ -59,139 +59,139 @@ public class Sound : SingletonMono<Sound> {
 	}
 
 
-	public void PlayMenuButtonSound (float delay)
+	public void PlayMenuButtonSound (float delay = 0f)
 	{
 		StartCoroutine (PlayMenuButtonSoundSoundCoroutine (delay));
 	}
 
 
-	public void PlayElectricitySound (float delay)
+	public void PlayElectricitySound (float delay = 0f)
 	{
 		StartCoroutine (PlayElectricitySoundCoroutine (delay));
 	}
 
 
-	public void PlaySoundFromSword (float delay)
+	public void PlaySoundFromSword (float delay = 0f)
 	{
 		StartCoroutine (PlaySoundFromSwordCoroutine (delay));
 	}
 
 
-	public void PlaySoundFromTrap (float delay)
+	public void PlaySoundFromTrap (float delay = 0f)
 	{
 		StartCoroutine (PlaySoundFromTrapSoundCoroutine (delay));
 	}
 
 
-	public void PlayOreSound (float delay)
+	public void PlayOreSound (float delay = 0f)
 	{
 		StartCoroutine (PlayOreSoundCoroutine (delay));
 	}
 
 
-	public void PlayFireExplosionSound (float delay)
+	public void PlayFireExplosionSound (float delay = 0f)
 	{
 		StartCoroutine (PlayFireExplosionSoundCoroutine (delay));
 	}
 
 
-	public void PlayLockSound (float delay)
+	public void PlayLockSound (float delay = 0f)
 	{
 		StartCoroutine (PlayLockSoundCoroutine (delay));
 	}
 
 
-	public void PlayTeleportSound (float delay)
+	public void PlayTeleportSound (float delay = 0f)
 	{
 		StartCoroutine (PlayTeleportSoundCoroutine (delay));
 	}
 
 
-	public void PlayClashSound (float delay)
+	public void PlayClashSound (float delay = 0f)
 	{
 		StartCoroutine (PlayClashSoundCoroutine (delay));
 	}
 
 
-	public void PlayCoinSound (float delay)
+	public void PlayCoinSound (float delay = 0f)
 	{
 		StartCoroutine (PlayCoinSoundCoroutine (delay));
 	}
 
 
-	public void PlayRubySound (float delay)
+	public void PlayRubySound (float delay = 0f)
 	{
 		StartCoroutine (PlayRubySoundCoroutine (delay));
 	}
 
 
-	public void PlaySapphireSound (float delay)
+	public void PlaySapphireSound (float delay = 0f)
 	{
 		StartCoroutine (PlaySapphireSoundCoroutine (delay));
 	}
 
 
-	public void PlayPotionBadSound (float delay)
+	public void PlayPotionBadSound (float delay = 0f)
 	{
 		StartCoroutine (PlayPotionBadSoundCoroutine (delay));
 	}
 
 
-	public void PlayPotionGoodSound (float delay)
+	public void PlayPotionGoodSound (float delay = 0f)
 	{
 		StartCoroutine (PlayPotionGoodSoundCoroutine (delay));
 	}
 
 
-	public void PlayPowerSound (float delay)
+	public void PlayPowerSound (float delay = 0f)
 	{
 		StartCoroutine (PlayPowerSoundCoroutine (delay));
 	}
 
 
-	public void PlayWrongMoveSound (float delay)
+	public void PlayWrongMoveSound (float delay = 0f)
 	{
 		StartCoroutine (PlayWrongMoveSoundCoroutine (delay));
 	}
 
 
-	public void PlayMaceSound (float delay)
+	public void PlayMaceSound (float delay = 0f)
 	{
 		StartCoroutine (PlayMaceSoundAfterDelay (delay));
 	}
 
 
-	public void PlayMaceRubiesSound (float delay)
+	public void PlayMaceRubiesSound (float delay = 0f)
 	{
 		StartCoroutine (PlayMaceRubiesSoundAfterDelay (delay));
 	}
 
 
-	public void PlayCactusThornSound (float delay)
+	public void PlayCactusThornSound (float delay = 0f)
 	{
 		StartCoroutine (PlayCactusThornSoundAfterDelay (delay));
 	}
 
 
-	public void PlayAcidSound (float delay)
+	public void PlayAcidSound (float delay = 0f)
 	{
 		StartCoroutine (PlayAcidSoundAfterDelay (delay));
 	}
 
 
-	public void PlayArrowSwingSound (float delay)
+	public void PlayArrowSwingSound (float delay = 0f)
 	{
 		StartCoroutine (PlayArrowSwingAfterDelay (delay));
 	}
 
 
-	public void PlayShieldHitSound (float delay)
+	public void PlayShieldHitSound (float delay = 0f)
 	{
 		StartCoroutine (PlayShieldHitSoundAfterDelay (delay));
 	}
 
 
-	public void PlayMimicRoarSound (float delay)
+	public void PlayMimicRoarSound (float delay = 0f)
 	{
 		StartCoroutine (PlayMimicRoarAfterDelay (delay));
 	}

@@ -2,6 +2,20 @@ using UnityEngine;
 
 public class POWERS : MonoBehaviour {
 
+    // the names LogicPowers gives the power ids (thisPowerSelected[i] is power i)
+    public const int HEALTH = (int)POWER_ID.ID_HEALTH;
+    public const int DAMAGE_ALL_ENEMIES = (int)POWER_ID.ID_DAMAGE_TO_ALL;
+    public const int WEAPON_BUFF_PLAYER = (int)POWER_ID.ID_CHARACTER_WEAPON_BUFF;
+    public const int DEXTERITY_UP = (int)POWER_ID.ID_FAST_RECHARGE;
+    public const int ALL_BONUS_CARDS_BUFF = (int)POWER_ID.ID_ALL_BONUSES_INCREASE;
+    public const int EXPLODE = (int)POWER_ID.ID_POTION_EXPLOSION;
+    public const int SWAP_CARDS = (int)POWER_ID.ID_SWORD;
+    public const int BRIBE = (int)POWER_ID.ID_WAND;
+    public const int FREE_CARD = (int)POWER_ID.ID_SWITCH_TILE_PLACES;
+    public const int TELEPORT = (int)POWER_ID.ID_SWITCH_TILE_PLACES;
+    public const int GOLD = (int)POWER_ID.ID_GOLD;
+    public const int HOLY_REBIRTH = 100; // no power of this game
+
     #region Get Parameters By POWER ID
 
     // получить спрайт спела по id

@@ -1,4 +1,4 @@
-using CARDS;
+using static CARDS;
 using UnityEngine;
 
 public class LogicCheckForThreeCoinsInARow : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using CARDS;
+using static CARDS;
 
 public class LevelsData : MonoBehaviour
 {	

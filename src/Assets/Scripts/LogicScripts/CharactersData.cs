@@ -1,0 +1,11 @@
+public class CharactersData
+{
+    public enum CharacterID
+    {
+        KNIGHT,
+        MAGE,
+        ROYAL_BLACKSMITH,
+        PALADIN,
+        PRIEST,
+    }
+}
