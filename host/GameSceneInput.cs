@@ -1,0 +1,104 @@
+// The player's input, as the engine delivers it: a key for one frame, a swipe as a touch that begins, moves and ends,
+// a tap or long press as a mouse press and release on a card, and the buttons of the scene calling their handlers.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public sealed partial class GameScene
+{
+    public void Run(float seconds)
+    {
+        Engine.Run(seconds);
+    }
+
+    public void PressKey(KeyCode key)
+    {
+        Input.PressKey(key);
+        Engine.Frame();
+    }
+
+    public void Swipe(LevelControl.Direction direction)
+    {
+        Vector2 start = new Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2);
+        Vector2 move = direction == LevelControl.Direction.UP ? new Vector2(0, 300) : direction == LevelControl.Direction.DOWN ? new Vector2(0, -300)
+            : direction == LevelControl.Direction.LEFT ? new Vector2(-300, 0) : new Vector2(300, 0);
+        Vector2 end = new Vector2(start.x + move.x, start.y + move.y);
+        Input.AddTouch(TouchPhase.Began, start);
+        Engine.Frame();
+        Input.AddTouch(TouchPhase.Moved, end);
+        Engine.Frame();
+        Input.AddTouch(TouchPhase.Ended, end);
+        Engine.Frame();
+    }
+
+    public void Press(int row, int column, float seconds)
+    {
+        GameObject card = CardObject(row, column);
+        Input.MouseDown(card);
+        Engine.Run(seconds);
+        Input.MouseUp(card);
+        Engine.Frame();
+    }
+
+    public GameObject CardObject(int row, int column)
+    {
+        return Graphics1.cardsGameObjectList.FirstOrDefault(o => o != null && o.GetComponent<CardGraphics>().thisCardData.row == row
+            && o.GetComponent<CardGraphics>().thisCardData.column == column);
+    }
+
+    static readonly string[] directions = { "up", "down", "left", "right" };
+    static readonly KeyCode[] keys = { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow };
+    static readonly KeyCode[] letterKeys = { KeyCode.W, KeyCode.S, KeyCode.A, KeyCode.D };
+
+    // Carries out one typed command; false when it is not one.
+    public bool Command(string[] words)
+    {
+        int key = Array.IndexOf(directions, words[0]);
+        int letter = Array.IndexOf(new[] { "w", "s", "a", "d" }, words[0]);
+        if (key >= 0 || letter >= 0)
+        {
+            PressKey(key >= 0 ? keys[key] : letterKeys[letter]);
+            return true;
+        }
+        switch (words[0])
+        {
+            case "swipe":
+                Swipe((LevelControl.Direction)(Array.IndexOf(directions, words[1]) + 1));
+                return Array.IndexOf(directions, words[1]) >= 0;
+            case "tap":
+                Press(int.Parse(words[1]), int.Parse(words[2]), 0.1f);
+                return true;
+            case "hold":
+                Press(int.Parse(words[1]), int.Parse(words[2]), 1f);
+                return true;
+            case "heroes":
+                menu.MainMenuCharacterButtonClick();
+                return true;
+            case "powers":
+                menu.MainMenuPowersButtonClick();
+                return true;
+            case "dungeons":
+                menu.MainMenuPlayButtonClick();
+                return true;
+            case "menu":
+                menu.BackToMainMenuButtonClick();
+                return true;
+            case "hero":
+                if (words[1] == "prev")
+                    menu.CharacterMenuLeftButtonClick();
+                else
+                    menu.CharacterMenuRightButtonClick();
+                return true;
+            case "play":
+                menu.SelectDungeonButtonClick(int.Parse(words[1]));
+                return true;
+            case "ok":
+                tutorial.TutorialClickOnOKButton();
+                return true;
+            case "wait":
+                Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                return true;
+        }
+        return false;
+    }
+}
