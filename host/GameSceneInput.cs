@@ -92,6 +92,21 @@ public sealed partial class GameScene
             case "play":
                 menu.SelectDungeonButtonClick(int.Parse(words[1]));
                 return true;
+            case "sell":
+                if (menu.weaponSellGroup.activeInHierarchy)
+                    level.WeaponSellWeaponClicked();
+                return true;
+            case "restart":
+                if (menu.gameOverPanel.activeInHierarchy)
+                    menu.GameOverRestartButtonClick();
+                return true;
+            case "leave":
+                if (menu.activeScreen == menu.battleScreen)
+                    menu.LeaveLevelButtonClick();
+                return true;
+            case "close":
+                menu.ClosePanelButtonClick();
+                return true;
             case "ok":
                 tutorial.TutorialClickOnOKButton();
                 return true;

@@ -30,4 +30,30 @@ public abstract class SceneTest : IDisposable
     }
 
     protected LogicData Board => scene.level.logicData;
+    protected CardData Hero => scene.level.logicData.characterCardData;
+
+    // puts a known card where the test needs it, with the game's own dealing (which may hide a card in a chest)
+    protected CardData Put(int row, int column, CARDS.CardType type, CARDS.CardSubType subType)
+    {
+        do
+            scene.level.logicNewCard.ChangeCardAtThisLocation(row, column, type, subType);
+        while (Board.cardsDataArray[row, column].cardSubType != subType);
+        scene.CardObject(row, column).GetComponent<CardGraphics>().CreateOrRefreshVisuals();
+        return Board.cardsDataArray[row, column];
+    }
+
+    // every card but the hero becomes a small health potion, which does nothing in the world's turn
+    protected void Calm()
+    {
+        for (int row = 0; row < Board.rowWidth; row++)
+            for (int column = 0; column < Board.columnWidth; column++)
+                if (Board.cardsDataArray[row, column] != Hero)
+                    Put(row, column, CARDS.CardType.HEALTH, CARDS.CardSubType.HEALTH_SMALL);
+    }
+
+    protected void Key(KeyCode key)
+    {
+        scene.PressKey(key);
+        scene.Run(3f);
+    }
 }

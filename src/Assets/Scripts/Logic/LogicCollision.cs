@@ -230,6 +230,7 @@ public class LogicCollision : MonoBehaviour
         yield return new WaitForSeconds(delayBeforeMovement);
         PrepareAndMove(characterCard, otherCard);
         levelControl.FinishClashing();
+        CallLogicCardChangesAndChangeStateToWaitingAfterDelay(otherCard.cardSubType);
     }
 
 
