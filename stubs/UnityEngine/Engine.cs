@@ -19,9 +19,8 @@ namespace UnityEngine
         // Empties the scene and the clock; the next scene starts anew.
         public static void Reset()
         {
-            foreach (GameObject o in objects)
-                o.destroyed = true;
-            objects.Clear();
+            foreach (GameObject o in objects.ToList())
+                DestroyNow(o);
             destroyQueue.Clear();
             coroutines.Clear();
             Time.time = 0;

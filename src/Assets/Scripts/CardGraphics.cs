@@ -206,6 +206,10 @@ public class CardGraphics : MonoBehaviour
     private GameObject poisonConstantparticleGameObject;
     private GameObject fireConstantparticleGameObject;
 
+    // a press shorter than this is a tap, a longer one a long press
+    private const float longPressSeconds = 0.5f;
+    private float pressStartTime;
+
 
     void Awake()
     {
@@ -224,6 +228,23 @@ public class CardGraphics : MonoBehaviour
         healingConstantparticleGameObject = null;
         poisonConstantparticleGameObject = null;
         fireConstantparticleGameObject = null;
+    }
+
+    void OnMouseDown()
+    {
+        pressStartTime = Time.time;
+    }
+
+    void OnMouseUp()
+    {
+        if (Time.time - pressStartTime < longPressSeconds)
+        {
+            levelControl.ProcessClickedCard(thisCardData);
+        }
+        else
+        {
+            levelControl.ProcessLongPress(thisCardData);
+        }
     }
 
     public void InitialiseAndCreateVisuals(CardData cardData)
