@@ -80,6 +80,7 @@ public sealed partial class GameScene
         menu.characterSprite = Make("Hero", menu.characterScreen, typeof(SpriteRenderer));
         menu.powersScreen = Screen("PowersScreen");
         Title(menu.powersScreen, 1103);
+        menu.selectedPowerSprite = Enumerable.Range(0, 3).Select(i => Make("SelectedPower" + i, menu.powersScreen, typeof(SpriteRenderer))).ToArray();
         menu.selectDungeonScreen = Screen("SelectDungeonScreen");
         Title(menu.selectDungeonScreen, 1104);
         menu.selectDungeonScreen2 = Screen("SelectDungeonScreen2");
@@ -127,6 +128,7 @@ public sealed partial class GameScene
         menu.quitLevelPanel = Panel("QuitLevelPanel", battle);
 
         menu.ChestItemSelectionPanel = Panel("ChestItemSelectionPanel", battle);
+        menu.ChestItemSelectionPanel.AddComponent<ChestSelectMono>();
         menu.ItemGroup = new GameObject[3];
         menu.ItemSprite = new GameObject[3];
         menu.ItemHealthText = new GameObject[3];

@@ -42,8 +42,7 @@ public sealed partial class GameScene
 
     public GameObject CardObject(int row, int column)
     {
-        return Graphics1.cardsGameObjectList.FirstOrDefault(o => o != null && o.GetComponent<CardGraphics>().thisCardData.row == row
-            && o.GetComponent<CardGraphics>().thisCardData.column == column);
+        return graphics.GetGameObjectWithThisCardData(level.logicData.cardsDataArray[row, column]);
     }
 
     static readonly string[] directions = { "up", "down", "left", "right" };
@@ -88,6 +87,9 @@ public sealed partial class GameScene
                     menu.CharacterMenuLeftButtonClick();
                 else
                     menu.CharacterMenuRightButtonClick();
+                return true;
+            case "power":
+                menu.PowerButtonClick(int.Parse(words[1]));
                 return true;
             case "play":
                 menu.SelectDungeonButtonClick(int.Parse(words[1]));
