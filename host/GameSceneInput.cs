@@ -98,6 +98,16 @@ public sealed partial class GameScene
                 if (menu.weaponSellGroup.activeInHierarchy)
                     level.WeaponSellWeaponClicked();
                 return true;
+            case "stack":
+            case "chest":
+                int slot = int.Parse(words[1]);
+                if (slot < 0 || slot > 2)
+                    return false;
+                if (words[0] == "stack" && menu.weaponStackHolder.activeInHierarchy)
+                    typeof(BlacksmithLogicCollision).GetMethod("BattleScreenWeapon" + slot + "Clicked").Invoke(level.logicCollision, null);
+                if (words[0] == "chest" && menu.ChestItemSelectionPanel.activeInHierarchy)
+                    typeof(ChestSelectMono).GetMethod("ClickOnCard" + slot).Invoke(menu.ChestItemSelectionPanel.GetComponent<ChestSelectMono>(), null);
+                return true;
             case "restart":
                 if (menu.gameOverPanel.activeInHierarchy)
                     menu.GameOverRestartButtonClick();
