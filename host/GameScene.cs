@@ -160,7 +160,8 @@ public sealed partial class GameScene
         tutorial.tutorialSlidePrefab = Enumerable.Range(1, 6).Select(i => Make("TutorialSlide" + i, templates, typeof(SpriteRenderer))).ToArray();
         tutorial.tutorialClickCatcherPrefab = Make("TutorialClickCatcher", templates);
         tutorial.blackThigPrefab = Make("TutorialBlackThing", templates, typeof(SpriteRenderer));
-        tutorial.buttonGameObject = Make("TutorialOkButton", menu.battleScreen, typeof(Animator));
+        tutorial.buttonGameObject = Make("TutorialOkButton", menu.battleScreen, typeof(Animator), typeof(TextMesh));
+        tutorial.buttonGameObject.GetComponent<TextMesh>().text = "OK";
     }
 
     GameObject Screen(string name)

@@ -120,7 +120,8 @@ public sealed partial class GameScene
                 menu.ClosePanelButtonClick();
                 return true;
             case "ok":
-                tutorial.TutorialClickOnOKButton();
+                if (tutorial.buttonGameObject.activeInHierarchy)
+                    tutorial.TutorialClickOnOKButton();
                 return true;
             case "wait":
                 Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));

@@ -15,6 +15,8 @@ public sealed partial class GameScene
             foreach (Transform child in Children(menu.activeScreen))
                 if (child.gameObject.activeInHierarchy && child.gameObject != menu.goldAndPowersGroup)
                     AppendTexts(screen, child.gameObject, "");
+        foreach (GameObject slide in Engine.SceneObjects.Where(o => o.name.StartsWith("TutorialSlide") && o.activeInHierarchy))
+            screen.AppendLine("Tutorial: " + slide.name.Replace("(Clone)", ""));
         if (menu.activeScreen == menu.battleScreen && level.logicData != null)
         {
             if (menu.goldAndPowersGroup.activeSelf)

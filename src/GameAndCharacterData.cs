@@ -140,12 +140,12 @@ public class GameAndCharacterData
 
     public void SaveSecondData()
     {
-        
+        SaveData();
     }
 
     public void SaveData3()
     {
-        
+        SaveData();
     }
 
     public void CopyDataFromSerializedData(SerializedData serializedData)

@@ -16,6 +16,9 @@ namespace UnityEngine
         static readonly List<CoroutineRun> coroutines = new List<CoroutineRun>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
+        // The live objects of the scene, for the host and the tests to look at.
+        public static IEnumerable<GameObject> SceneObjects => objects;
+
         // Empties the scene and the clock; the next scene starts anew.
         public static void Reset()
         {
