@@ -133,5 +133,6 @@ public class RareTests : SceneTest
         Assert.True(second.health < 20);
         LineRenderer lightning = GameObject.Find("LightningPrefab(Clone)").GetComponent<LineRenderer>();
         Assert.True(lightning.positionCount >= 2);
+        Assert.Equal(lightning.positionCount, lightning.positions.Length);
     }
 }

@@ -12,6 +12,7 @@ public class StartTests : SceneTest
         Play(1);
 
         Assert.Same(scene.menu.battleScreen, scene.menu.activeScreen);
+        Assert.Equal("SlideRight", Camera.main.GetComponent<Animator>().lastTrigger);
         Assert.Equal(LevelControl.GameState.WAITING, scene.level.gameState);
         GameObject[] cards = GameObject.FindGameObjectsWithTag("CardObject");
         Assert.Equal(9, cards.Length);
