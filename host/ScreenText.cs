@@ -23,8 +23,8 @@ public sealed partial class GameScene
                 AppendTexts(screen, menu.goldAndPowersGroup, "");
             AppendBoard(screen);
         }
-        foreach (GameObject popups in popups)
-            foreach (Transform panel in Children(popups))
+        foreach (GameObject root in popups)
+            foreach (Transform panel in Children(root))
                 if (panel.gameObject.activeSelf)
                     AppendTexts(screen, panel.gameObject, "");
         return screen.ToString();
