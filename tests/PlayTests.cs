@@ -55,6 +55,7 @@ public class PlayTests : SceneTest
         Assert.Equal(Hero.maxHealth, Hero.health);
         Assert.Same(Hero, Board.cardsDataArray[1, 1]);
         Assert.NotEqual(CARDS.CardType.ENEMY, Board.cardsDataArray[1, 0].cardType);
+        Assert.Equal("Textures/Cards/" + Board.cardsDataArray[1, 0].cardSubType, scene.CardObject(1, 0).GetComponent<CardGraphics>().mainSpriteRenderer.sprite.name);
     }
 
     [Fact]
@@ -191,6 +192,7 @@ public class PlayTests : SceneTest
         for (int column = 0; column < 3; column++)
             Assert.Equal(CARDS.CardSubType.RUBY, Board.cardsDataArray[0, column].cardSubType);
         Assert.Equal(bonus * 2, Board.cardsDataArray[0, 0].bonus);
+        Assert.Equal("Textures/Cards/RUBY", scene.CardObject(0, 0).GetComponent<CardGraphics>().mainSpriteRenderer.sprite.name);
     }
 
     [Fact]
