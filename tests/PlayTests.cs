@@ -200,14 +200,17 @@ public class PlayTests : SceneTest
     {
         Put(2, 1, CARDS.CardType.COIN, CARDS.CardSubType.COIN);
         Key(KeyCode.UpArrow);
-        int score = scene.level.goldRecievedOnThisLevel.Variable;
+        int goldBefore = scene.level.goldRecievedOnThisLevel.Variable;
         CardData skeleton = Put(1, 1, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON);
-        skeleton.health = 5;
+        skeleton.health = 1; // both die, and the kill's gold counts
+        skeleton.cardLevel = 2;
         Hero.health = 1;
         Hero.mainWeaponAttackValue = 0;
 
         Key(KeyCode.DownArrow);
+        int score = scene.level.goldRecievedOnThisLevel.Variable;
 
+        Assert.Equal(goldBefore + 2, score);
         Assert.Equal(LevelControl.GameState.GAMEOVER, scene.level.gameState);
         Assert.True(scene.menu.gameOverPanel.activeSelf);
         Assert.Equal(score.ToString(), scene.menu.gameOverScoreText.GetComponent<TextMesh>().text);
