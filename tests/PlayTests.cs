@@ -24,8 +24,10 @@ public class PlayTests : SceneTest
         Assert.Equal(LevelControl.GameState.WAITING, scene.level.gameState);
 
         Key(KeyCode.D);
+        Key(KeyCode.S);
 
-        Assert.Same(Hero, Board.cardsDataArray[2, 2]);
+        Assert.Same(Hero, Board.cardsDataArray[1, 2]);
+        Assert.Equal(9, GameObject.FindGameObjectsWithTag("CardObject").Length);
     }
 
     [Fact]
@@ -208,6 +210,7 @@ public class PlayTests : SceneTest
         Hero.mainWeaponAttackValue = 0;
 
         Key(KeyCode.DownArrow);
+        scene.Run(1f);
         int score = scene.level.goldRecievedOnThisLevel.Variable;
 
         Assert.Equal(goldBefore + 2, score);

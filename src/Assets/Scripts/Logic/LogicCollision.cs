@@ -230,6 +230,7 @@ public class LogicCollision : MonoBehaviour
         yield return new WaitForSeconds(delayBeforeMovement);
         PrepareAndMove(characterCard, otherCard);
         levelControl.FinishClashing();
+        yield return new WaitForSeconds(0.8f); // the new card's object is made 0.8 s after FinishClashing
         CallLogicCardChangesAndChangeStateToWaitingAfterDelay(otherCard.cardSubType);
     }
 
