@@ -1,5 +1,6 @@
 // What the screen shows, as text: the active screen and open panels with their texts, the battle's gold, multiplier
-// and power texts, and the board as a grid (row 0 at the bottom), each card with its sprite's name and its texts.
+// and power texts, the board as a grid (row 0 at the bottom), each card with its sprite's name and its texts, and the
+// texts shown outside the screens.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -27,6 +28,14 @@ public sealed partial class GameScene
             foreach (Transform panel in Children(root))
                 if (panel.gameObject.activeSelf)
                     AppendTexts(screen, panel.gameObject, "");
+        // what the game shows outside the screens and panels (the portal's room message); the cards are on the board
+        foreach (GameObject root in Engine.SceneObjects.Where(o => o.transform.parent is null && o.activeSelf && !screens.Contains(o) && !popups.Contains(o) && o.tag != "CardObject"))
+        {
+            StringBuilder texts = new StringBuilder();
+            AppendTexts(texts, root, "  ");
+            if (texts.Length > 0)
+                screen.AppendLine(root.name.Replace("(Clone)", "") + ":").Append(texts);
+        }
         return screen.ToString();
     }
 

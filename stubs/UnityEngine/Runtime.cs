@@ -103,7 +103,7 @@ namespace UnityEngine
         public static bool HasKey(string key) { return ints.ContainsKey(key); }
     }
 
-    // The player's log: Log goes to Player.log in persistentDataPath; errors and exceptions also to stderr.
+    // The player's log: Log, errors and exceptions go to Player.log in persistentDataPath only, as in a Unity player.
     public static class Debug
     {
         public static void Log(object message)
@@ -119,7 +119,6 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            Console.Error.WriteLine(message);
             Log(message);
         }
 
