@@ -94,14 +94,21 @@ public class ProgressTests : SceneTest
     }
 
     [Fact]
-    public void TheSteamClientsLanguageGivesTheGamesLanguage()
+    public void TheSteamClientsLanguageGivesTheGamesLanguageAtTheStartUnlessThePlayerChoseOne()
     {
         try
         {
             SteamUtils.language = "german";
-            Assert.Equal(13, SingletonMono<SteamLanguageCode>.Instance.GetSteamLanguageCode());
-            SteamUtils.language = "klingon";
-            Assert.Equal(10, SingletonMono<SteamLanguageCode>.Instance.GetSteamLanguageCode());
+            scene = GameScene.Load();
+            scene.Run(2f);
+            Assert.Equal(13, Progress.languageID);
+
+            Progress.languageID = 11;
+            Progress.languageWasChangedInMenuBefore = true;
+            Progress.SaveData();
+            scene = GameScene.Load();
+            scene.Run(2f);
+            Assert.Equal(11, Progress.languageID);
         }
         finally
         {
