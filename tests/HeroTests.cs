@@ -187,10 +187,22 @@ public class HeroTests : SceneTest
         Assert.Equal(5, Hero.health);
     }
 
-    [Fact]
-    public void TheVikingIsNotHurtByBombs()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheVikingIsNotHurtByBombs(bool madeByAConversionCard)
     {
-        PlayAs(2);
+        PlayAs(madeByAConversionCard ? 0 : 2);
+        if (madeByAConversionCard)
+        {
+            Put(1, 0, CARDS.CardType.CONVERSION_CARD, CARDS.CardSubType.CONVERSION_CARD_VIKING);
+            Key(KeyCode.LeftArrow);
+            Calm();
+            Key(KeyCode.RightArrow);
+            Assert.Equal(CARDS.CardSubType.CHARACTER_VIKING, Hero.cardSubType);
+            Assert.Same(Hero, Board.cardsDataArray[1, 1]);
+            Calm();
+        }
         CardData bomb = Put(0, 1, CARDS.CardType.TRAP, CARDS.CardSubType.BOMB);
         bomb.bombTimer = 1;
 

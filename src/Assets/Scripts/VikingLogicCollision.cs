@@ -5,8 +5,8 @@ public class VikingLogicCollision : LogicCollision
 
     public override void CardGotAttackedFromDistance(CARDS.CardSubType attackingSubType, CardData cardData, int attackValue, ref int damageDealt, LevelControl.Direction directionFromAttackingCardToThisCard, float delay, bool thisIsSpecialAttack)
     {
-        // bomb protection - bombs and dynamite do no damage to the viking
-        if (levelControl.logicData.characterHasBombProtextion && cardData == levelControl.logicData.characterCardData)
+        // bomb protection - bombs and dynamite do no damage to the viking, a hero turned into one included
+        if (cardData == levelControl.logicData.characterCardData)
         {
             if (attackingSubType == CARDS.CardSubType.BOMB || attackingSubType == CARDS.CardSubType.DYNAMITE)
             {
