@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const float secondsAfterCommand = 3f;
+    const float secondsAfterCommand = 6f;
 
     public static void Main(string[] args)
     {
