@@ -58,7 +58,7 @@ public sealed partial class GameScene
             parts.Add("health " + card.healthText.GetComponent<TextMesh>().text);
         if (card.bonusText.activeInHierarchy)
             parts.Add("bonus " + card.bonusText.GetComponent<TextMesh>().text);
-        if (card.mainCharacterWeaponSpriteRenderer.enabled)
+        if (card.mainCharacterWeaponSpriteRenderer.enabled && card.weaponSpriteAnimator.lastTrigger != "ChangeToZero") // that clip hides it
             parts.Add("weapon " + SpriteName(card.mainCharacterWeaponSpriteRenderer));
         if (card.mainCharacterWeaponText.activeInHierarchy)
             parts.Add("attack " + card.mainCharacterWeaponText.GetComponent<TextMesh>().text);
