@@ -66,6 +66,8 @@ public class GameAndCharacterData
     public int[] characterBaseHealth;
     public int[] characterREALBaseHealth; // uses this to tell the player what their health should be, useful for things that have temporarily increased the character hp
 
+    bool saveFileCouldNotBeRead; // the save file is there, but opening or reading it failed (locked, read error)
+
 
     public GameAndCharacterData()
     {
@@ -94,15 +96,15 @@ public class GameAndCharacterData
         {
             if (!File.Exists(Application.persistentDataPath + "/gameSave.dat"))
                 Analytics.CustomEvent("FailedToFindSave1File");
-            FileStream file = File.Open(Application.persistentDataPath + "/gameSave.dat", FileMode.Open);
-            serializedDataFromFile = (SerializedData)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(Application.persistentDataPath + "/gameSave.dat", FileMode.Open))
+                serializedDataFromFile = (SerializedData)bf.Deserialize(file);
             Analytics.CustomEvent("Load1Success");
         }
-        catch
+        catch (Exception e)
         {
             PrintWrapper.Print("Error loading main save file");
             loadFileWasSuccessful1 = false;
+            saveFileCouldNotBeRead = (e is IOException || e is UnauthorizedAccessException) && File.Exists(Application.persistentDataPath + "/gameSave.dat");
             Analytics.CustomEvent("Load1Error");
         }
 
@@ -120,14 +122,15 @@ public class GameAndCharacterData
 
     public void SaveData()
     {
+        if (saveFileCouldNotBeRead) // the progress in the file was never loaded: the defaults must not be written over it
+            return;
         try
         {
             SerializedData serializedData = GetSerializedCopyOfGameData();
 
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Create(Application.persistentDataPath + "/gameSave.dat");
-            bf.Serialize(file, serializedData);
-            file.Close();
+            using (FileStream file = File.Create(Application.persistentDataPath + "/gameSave.dat"))
+                bf.Serialize(file, serializedData);
             Analytics.CustomEvent("Save1Success");
         }
         catch

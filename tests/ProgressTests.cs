@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -156,6 +158,15 @@ public class ProgressTests : SceneTest
             Assert.Equal((card.ID, card.cardSubType, card.health, card.bonus), (copy.ID, copy.cardSubType, copy.health, copy.bonus));
         }
         Assert.Same(loaded.characterCardData, loaded.cardsDataArray[1, 1]);
+    }
+
+    [Fact]
+    public void ALevelSaveHoldingAnotherTypeIsRefused()
+    {
+        using (FileStream file = File.Create(Path.Combine(folder, "levelSave.dat")))
+            new BinaryFormatter().Serialize(file, new System.Collections.Generic.List<int> { 1, 2, 3 });
+
+        Assert.Throws<SerializationException>(() => new LevelSaveLoad(scene.level).LoadLogicData());
     }
 
     [Fact]

@@ -49,4 +49,20 @@ public class SaveTests : IDisposable
         Assert.True(loaded.thisCharacterUnlocked[0]);
         Assert.False(loaded.thisCharacterUnlocked[1]);
     }
+
+    [Fact]
+    public void ASaveThatCannotBeOpenedForNowIsNotOverwrittenWithTheDefaults()
+    {
+        GameAndCharacterData progress = new GameAndCharacterData();
+        progress.totalGoldInPosession = 1234;
+        progress.SaveData();
+
+        GameAndCharacterData loaded;
+        using (File.Open(Path.Combine(folder, "gameSave.dat"), FileMode.Open, FileAccess.Read, FileShare.None))
+            loaded = new GameAndCharacterData();
+        loaded.SaveData();
+
+        Assert.Equal(0, loaded.totalGoldInPosession);
+        Assert.Equal(1234, new GameAndCharacterData().totalGoldInPosession);
+    }
 }

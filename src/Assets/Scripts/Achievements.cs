@@ -32,7 +32,7 @@ public class Achievements : MonoBehaviour
         gameAndCharacterData.achievementProgress[0] = 0;
         gameAndCharacterData.achievementProgress[5]++;
 
-        if (gameAndCharacterData.achievementProgress[5] > gameAndCharacterData.achievementTargetValue[5] && !gameAndCharacterData.achievementUnlocked[5])
+        if (gameAndCharacterData.achievementProgress[5] >= gameAndCharacterData.achievementTargetValue[5] && !gameAndCharacterData.achievementUnlocked[5])
         {
             gameAndCharacterData.achievementUnlocked[5] = true;
             menuManager.ShowAchievementsUnlockedPanel();
