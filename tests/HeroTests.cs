@@ -259,6 +259,21 @@ public class HeroTests : SceneTest
     }
 
     [Fact]
+    public void SellingTheWeaponWhenTheWorldsTurnKillsTheHeroEndsTheGame()
+    {
+        PlayAs(0);
+        Calm();
+        Put(0, 1, CARDS.CardType.TRAP, CARDS.CardSubType.BOMB).bombTimer = 1;
+        Hero.health = 1;
+
+        scene.Command(new[] { "sell" });
+        scene.Run(3f);
+
+        Assert.Equal(0, Hero.health);
+        Assert.Equal(LevelControl.GameState.GAMEOVER, scene.level.gameState);
+    }
+
+    [Fact]
     public void SellingTheHealingSwordAlsoHeals()
     {
         PlayAs(0);

@@ -102,6 +102,70 @@ public class PlayTests : SceneTest
         Assert.Same(Hero, Board.cardsDataArray[2, 1]);
     }
 
+    [Theory]
+    [InlineData(CARDS.CardSubType.MAX_HEALTH_INCREASE, CARDS.CardType.MAX_HEALTH_INCREASE)]
+    [InlineData(CARDS.CardSubType.CHARACTER_GRENADIER, CARDS.CardType.CHARACTER)]
+    public void EachSubTypeBelongsToItsType(CARDS.CardSubType subType, CARDS.CardType type)
+    {
+        Assert.Equal(type, scene.level.cards.GetCardTypeBasedOnCardSubType(subType));
+    }
+
+    [Fact]
+    public void ARechargeablePotionIsDealtWithOneHealthAndRechargesEachTurn()
+    {
+        CardData potion = Put(0, 0, CARDS.CardType.HEALTH, CARDS.CardSubType.HEALTH_RECHARGABLE);
+
+        Assert.Equal(1, potion.bonus);
+
+        Key(KeyCode.UpArrow);
+
+        Assert.Equal(2, potion.bonus);
+    }
+
+    [Fact]
+    public void ANewCardDealtInAPlaceKeepsNothingOfTheCardThatWasThere()
+    {
+        CardData card = Board.cardsDataArray[0, 0];
+        card.startedBurningOnThisStep = card.fireShield = card.bombShield = card.poisonShield = true;
+
+        Put(0, 0, CARDS.CardType.COIN, CARDS.CardSubType.COIN);
+
+        Assert.False(card.startedBurningOnThisStep || card.fireShield || card.bombShield || card.poisonShield);
+    }
+
+    [Fact]
+    public void TheDealerCountsTheEnemiesAsWeakMediumAndHardByTheDifficulty()
+    {
+        Board.currentDifficulty = 13;
+        Put(0, 0, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON).health = 1;
+        Put(0, 1, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON).health = 3;
+        Put(0, 2, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON).health = 10;
+
+        Put(2, 1, CARDS.CardType.COIN, CARDS.CardSubType.COIN);
+
+        FieldStateData field = scene.level.logicNewCard.fieldStateData;
+        Assert.Equal((1, 1, 1), (field.numberOfWeakEnemies, field.numberOfMediumEnemies, field.numberOfHardEnemies));
+    }
+
+    [Fact]
+    public void EachSkeletonArcherShootsAtMostOnceATurn()
+    {
+        Put(0, 0, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON_ARCHER);
+        Put(0, 2, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON_ARCHER);
+
+        for (int turn = 0; turn < 6; turn++)
+        {
+            bool up = Hero.row == 1;
+            Put(up ? 2 : 1, 1, CARDS.CardType.HEALTH, CARDS.CardSubType.HEALTH_SMALL);
+            Put(0, 1, CARDS.CardType.HEALTH, CARDS.CardSubType.HEALTH_SMALL);
+            Hero.health = Hero.maxHealth;
+
+            Key(up ? KeyCode.UpArrow : KeyCode.DownArrow);
+
+            Assert.InRange(Hero.maxHealth - Hero.health, 0, 2);
+        }
+    }
+
     [Fact]
     public void SpikesHurtTheHero()
     {

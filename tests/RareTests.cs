@@ -135,4 +135,23 @@ public class RareTests : SceneTest
         Assert.True(lightning.positionCount >= 2);
         Assert.Equal(lightning.positionCount, lightning.positions.Length);
     }
+
+    [Fact]
+    public void OnFourByFourCardsTheLightningReachesTheLastRowAndLeavesNoCardMarkedAfterTheTurn()
+    {
+        scene.menu.gameAndCharacterData.thisDungeonUnlocked[5] = true;
+        Play(6);
+        Calm();
+        Hero.weaponSubTypeInPosession = CARDS.CardSubType.HAMMER_ELECTRIC;
+        Hero.mainWeaponAttackValue = 6;
+        CardData[] chain = { Put(1, 0, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON),
+            Put(2, 0, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON), Put(3, 0, CARDS.CardType.ENEMY, CARDS.CardSubType.SKELETON) };
+        foreach (CardData skeleton in chain)
+            skeleton.health = 20;
+
+        Key(KeyCode.LeftArrow);
+
+        Assert.All(chain, skeleton => Assert.True(skeleton.health < 20));
+        Assert.DoesNotContain(Board.cardsDataArray.Cast<CardData>(), card => card.cardWasHitByLightninginThisTurn);
+    }
 }

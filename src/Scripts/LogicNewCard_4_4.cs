@@ -9,7 +9,7 @@ public class LogicNewCard_4_4 : LogicNewCard {
     {
         if (cardType == CARDS.CardType.ENEMY && fieldStateData.numberOfBossEnemies == 0)
         {
-            return Random.Range((int)(levelControl.logicData.currentDifficulty / 0.9f), (int)(levelControl.logicData.currentDifficulty * 1.1f));
+            return Random.Range((int)(levelControl.logicData.currentDifficulty * 0.9f), (int)(levelControl.logicData.currentDifficulty * 1.1f));
         }
         else if (cardType == CARDS.CardType.TRAP)
         {

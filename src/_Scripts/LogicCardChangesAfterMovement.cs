@@ -106,6 +106,7 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
             EvilRogueAttacksHeroBelow(ref changesAfterMovementDelay);
             EvilAlchemistHealsHimself(ref changesAfterMovementDelay);
             EvilThiefShootsAtTheCharacter(ref changesAfterMovementDelay);
+            SkeletonArcherShootsAtCharacter(ref changesAfterMovementDelay);
             DealSpikeDamageFromEvilCactus(ref changesAfterMovementDelay);
             EvilGrenadierTurnsEmptyCardsToBombs(ref changesAfterMovementDelay);
             if (levelControl.logicData.evilVampireWasHit) {
@@ -126,8 +127,8 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
     }
 
     private void SwitchHitByLightningToFalseToAllCards() {
-        for (int i = 0; i < 3; i++) {
-            for (int j = 0; j < 3; j++) {
+        for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+            for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
                 levelControl.logicData.cardsDataArray[i, j].cardWasHitByLightninginThisTurn = false;
 
             }
@@ -395,12 +396,12 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
             int jStart = UnityEngine.Random.Range(0, columnWidth);
             for (int i = 0; i < rowWidth; i++) {
                 for (int j = 0; j < columnWidth; j++) {
-                    int indexI = i;
-                    if (indexI == rowWidth) {
+                    int indexI = i + iStart;
+                    if (indexI >= rowWidth) {
                         indexI -= rowWidth;
                     }
-                    int indexJ = j;
-                    if (indexJ == columnWidth) {
+                    int indexJ = j + jStart;
+                    if (indexJ >= columnWidth) {
                         indexJ -= columnWidth;
                     }
                     if (levelControl.logicData.cardsDataArray[indexI, indexJ].cardSubType == CARDS.CardSubType.EMPTY || levelControl.logicData.cardsDataArray[indexI, indexJ].cardSubType == CARDS.CardSubType.COIN) {
@@ -487,19 +488,19 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
                     if (i == otherRow && j == otherColumn) {//force to swap with another card
                         if (UnityEngine.Random.value < 0.5f) {
                             otherRow += 1;
-                            otherRow %= rowWidth - 1;
+                            otherRow %= rowWidth;
                         } else {
                             otherColumn += 1;
-                            otherColumn %= columnWidth - 1;
+                            otherColumn %= columnWidth;
                         }
                     }
                     if (otherRow == levelControl.logicData.characterCardData.row && otherColumn == levelControl.logicData.characterCardData.column) {//force to swap with another card
                         if (UnityEngine.Random.value < 0.5f) {
                             otherRow += 1;
-                            otherRow %= rowWidth - 1;
+                            otherRow %= rowWidth;
                         } else {
                             otherColumn += 1;
-                            otherColumn %= columnWidth - 1;
+                            otherColumn %= columnWidth;
                         }
                     }
                     logicHelperMethods.SwapTwoCards(levelControl.logicData.cardsDataArray[i, j], levelControl.logicData.cardsDataArray[otherRow, otherColumn], 0.3f);
@@ -779,9 +780,6 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
     }
 
     private void ChangeEnemyCard(CardData cardData, ref float changesAfterMovementDelay) {
-        if (levelControl.logicData.characterCardData.thisCardAgeInSteps > 0 && cardData.cardSubType == CARDS.CardSubType.SKELETON_ARCHER) {
-            SkeletonArcherShootsAtCharacter(ref changesAfterMovementDelay);
-        }
         if (cardData.cardSubType == CARDS.CardSubType.OCTOSPHERE || cardData.cardSubType == CARDS.CardSubType.EVIL_ALCHEMIST) {
             if (cardData.currentEffect == CardData.CardCurrentEffect.POISONED) { //these enemies are immune to poison
                 graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(
@@ -955,7 +953,7 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
             if (otherCard != null && otherCard.cardType == CARDS.CardType.ENEMY && otherCard.cardSubType != CARDS.CardSubType.SPIDER) {
                 otherCard.health += 1;
                 graphics.ExecuteCardAnimationForThisCardData(otherCard, new CardAnimationInstruction(
-                        CardGraphics.AnimationType.HEALTH_TEXT_DECREASE, 0.8f)); //wait for the magic beam to reach it
+                        CardGraphics.AnimationType.HEALTH_TEXT_INCREASE, 0.8f)); //wait for the magic beam to reach it
                 graphics.ExecuteCardAnimationForThisCardData(otherCard, new CardAnimationInstruction(
                         CardGraphics.AnimationType.HEALING_EFFECT, 0.8f));
                 graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(

@@ -404,9 +404,9 @@ public class LogicNewCard : MonoBehaviour {
 			} else if (fieldStateData.numberOfHardEnemies == 0 && Random.value < 0.6f) {
 				return Random.Range ((int)(levelControl.logicData.currentDifficulty / 6.5f), (int)(levelControl.logicData.currentDifficulty));
 			} else if (fieldStateData.numberOfMediumEnemies == 0 && Random.value < 0.8f) {
-				return Random.Range ((int)(levelControl.logicData.currentDifficulty / 3), (int)(levelControl.logicData.currentDifficulty / 6.5f));		
+				return Random.Range ((int)(levelControl.logicData.currentDifficulty / 6.5f), (int)(levelControl.logicData.currentDifficulty / 3));		
 			} else if (fieldStateData.numberOfMediumEnemies == 1 && Random.value < 0.8f) {
-				return Random.Range ((int)(levelControl.logicData.currentDifficulty / 3), (int)(levelControl.logicData.currentDifficulty / 6.5f));
+				return Random.Range ((int)(levelControl.logicData.currentDifficulty / 6.5f), (int)(levelControl.logicData.currentDifficulty / 3));
 			}
 			return Random.Range (1, (int)(levelControl.logicData.currentDifficulty - 1.0f));
 		} else if (cardType == CARDS.CardType.WEAPON) {
@@ -435,9 +435,9 @@ public class LogicNewCard : MonoBehaviour {
 		fieldStateData.numberOfWeaponsOnTheMap = GetHowManyCardsWithThisType (CARDS.CardType.WEAPON);
 		fieldStateData.numberOfWandsOnTheMap = fieldStateData.numberOfWeaponsOnTheMap - fieldStateData.numberOfSwordsOnTheMap;
 		
-		fieldStateData.numberOfWeakEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds (0, (levelControl.logicData.currentDifficulty / 3));
-		fieldStateData.numberOfMediumEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds ((levelControl.logicData.currentDifficulty / 3), (levelControl.logicData.currentDifficulty / 6.5f));
-		fieldStateData.numberOfHardEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds ((levelControl.logicData.currentDifficulty / 6.5f), (levelControl.logicData.currentDifficulty));
+		fieldStateData.numberOfWeakEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds (0, (levelControl.logicData.currentDifficulty / 6.5f));
+		fieldStateData.numberOfMediumEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds ((levelControl.logicData.currentDifficulty / 6.5f), (levelControl.logicData.currentDifficulty / 3));
+		fieldStateData.numberOfHardEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds ((levelControl.logicData.currentDifficulty / 3), (levelControl.logicData.currentDifficulty));
 		fieldStateData.numberOfBossEnemies = GetNumberOfEnemiesWithinThisHealthLevelBounds ((levelControl.logicData.currentDifficulty), 9999999f);
 		fieldStateData.numberOfEnemiesTotal = fieldStateData.numberOfWeakEnemies + fieldStateData.numberOfMediumEnemies + fieldStateData.numberOfHardEnemies + fieldStateData.numberOfBossEnemies;
 		
@@ -551,8 +551,8 @@ public class LogicNewCard : MonoBehaviour {
 	
 	private int GetNumberOfEnemiesWithinThisHealthLevelBounds (float inclusiveLowerBound, float noninclusiveUpperBound) {
 		int counter = 0;
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 3; j++) {
+		for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+			for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
 				if (levelControl.logicData.cardsDataArray[i,j] != null) {
 					if (levelControl.logicData.cardsDataArray[i,j].cardType == CARDS.CardType.ENEMY && 
 						levelControl.logicData.cardsDataArray[i,j].health >= inclusiveLowerBound && 
@@ -567,8 +567,8 @@ public class LogicNewCard : MonoBehaviour {
 	
 	private int GetNumberOfTraps() {
 		int counter = 0;
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 3; j++) {
+		for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+			for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
 				if (levelControl.logicData.cardsDataArray[i,j] != null) {
 					if (levelControl.logicData.cardsDataArray[i,j].cardType == CARDS.CardType.TRAP) {
 						counter++;
@@ -581,8 +581,8 @@ public class LogicNewCard : MonoBehaviour {
 	
 	private int GetTotalEnemiesHealth() {
 		int totalHealth = 0;
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 3; j++) {
+		for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+			for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
 				if (levelControl.logicData.cardsDataArray[i,j] != null) {
 					if (levelControl.logicData.cardsDataArray[i,j].cardType == CARDS.CardType.ENEMY) {
 						totalHealth += levelControl.logicData.cardsDataArray[i,j].health;
@@ -595,8 +595,8 @@ public class LogicNewCard : MonoBehaviour {
 	
 	private int GetHowManyCardsWithThisType (CARDS.CardType type) {
 		int count = 0;
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 3; j++) {
+		for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+			for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
 				if (levelControl.logicData.cardsDataArray[i,j] != null) {
 					if (levelControl.logicData.cardsDataArray[i,j].cardType == type) {
 						count ++;
@@ -609,8 +609,8 @@ public class LogicNewCard : MonoBehaviour {
 	
 	private int GetNumberOfSwordsOnTheMap () {
 		int count = 0;
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 3; j++) {
+		for (int i = 0; i < levelControl.logicData.rowWidth; i++) {
+			for (int j = 0; j < levelControl.logicData.columnWidth; j++) {
 				if (levelControl.logicData.cardsDataArray[i,j] != null) {
 					if (cards.SwordList.Contains (levelControl.logicData.cardsDataArray[i,j].cardSubType)) {
 						count++;

@@ -65,7 +65,7 @@ public class AssassinsLogicCollision : LogicCollision
         int damageDealtSecondAttack = 0;
         CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, otherCard, attackValue, ref damageDealtSecondAttack, directionInWhichFirstCardCAnAttackSecondCard, delay + 0.3f, false);
 
-        levelControl.logicData.IncreaseTotalDamageDealtCounter(damageDealtFirstAttack);
+        levelControl.logicData.IncreaseTotalDamageDealtCounter(damageDealtFirstAttack + damageDealtSecondAttack);
     }
 
 

@@ -131,6 +131,8 @@ public class CARDS : MonoBehaviour {
             return CardType.CHEST;
         } else if (conversionCardsList.Contains(subType)) {
             return CardType.CONVERSION_CARD;
+        } else if (hpIncreaseList.Contains(subType)) {
+            return CardType.MAX_HEALTH_INCREASE;
         } else {
             PrintWrapper.Print("ERROR: could not determine subtype from type");
             return CardType.NULL;
@@ -276,7 +278,7 @@ public class CARDS : MonoBehaviour {
 
         charactersList = new List<CardSubType>() { CardSubType.CHARACTER_KNIGHT, CardSubType.CHARACTER_MAGE, CardSubType.CHARACTER_VIKING, 
             CardSubType.CHARACTER_ROGUE, CardSubType.CHARACTER_VAMPIRE, CardSubType.CHARACTER_CACTUS, CardSubType.CHARACTER_THIEF, CardSubType.CHARACTER_BLACKSMITH,
-            CardSubType.CHARACTER_ALCHEMIST
+            CardSubType.CHARACTER_ALCHEMIST, CardSubType.CHARACTER_GRENADIER
         };
 
         listOfAllRotatingTraps = new List<CardSubType>() { 
@@ -382,14 +384,10 @@ public class CARDS : MonoBehaviour {
                     card.health = Math.Max((int)(card.cardLevel * 1.4f), 1);
                 } else if (card.cardSubType == CardSubType.PHOENIX_EGG) {
                     card.health = UnityEngine.Random.Range(1, 2);
-                } else if (card.cardSubType == CardSubType.SWITCH_PLACES) {
-                    card.bonus = UnityEngine.Random.Range(1, 5);
                 } else if (card.cardSubType == CardSubType.ZOMBIE_BIG_AND_DECAYING) {
                     card.health = card.cardLevel * 2;
                     card.currentEffect = CardData.CardCurrentEffect.POISONED;
                     card.poisonTimer = 999;
-                } else if (card.cardSubType == CardSubType.HEALTH_RECHARGABLE) {
-                    card.health = 1;
                 } else if (card.cardSubType == CardSubType.TREE3) {
                     card.health = (int)(card.cardLevel * 2.5f);
                 } else if (card.cardSubType == CardSubType.ZOMBIE_EXPLODING) {
@@ -477,6 +475,10 @@ public class CARDS : MonoBehaviour {
                     card.bonus = 6;
                 } else if (card.cardSubType == CardSubType.GRADUAL_HEALTH_INCREASE_SMALL || card.cardSubType == CardSubType.GRADUAL_HEALTH_INCREASE_LARGE) {
                     card.bonus = Mathf.Max((int)(card.cardLevel / 2f), 1);
+                } else if (card.cardSubType == CardSubType.SWITCH_PLACES) {
+                    card.bonus = UnityEngine.Random.Range(1, 5);
+                } else if (card.cardSubType == CardSubType.HEALTH_RECHARGABLE) {
+                    card.bonus = 1;
                 } else {
                     card.bonus = card.cardLevel;
                 }

@@ -174,6 +174,7 @@ public class CardData
         cardData2.healingTimer = cardData1.healingTimer;
         cardData2.invincibleTimer = cardData1.invincibleTimer;
         cardData2.startedHealingOverTimeOnThisStep = cardData1.startedHealingOverTimeOnThisStep;
+        cardData2.startedBurningOnThisStep = cardData1.startedBurningOnThisStep;
 
         cardData2.bombTimer = cardData1.bombTimer;
 
@@ -194,6 +195,10 @@ public class CardData
 
         cardData2.goblinNumberOfSuccessfulRoberies = cardData1.goblinNumberOfSuccessfulRoberies;
         cardData2.goblinsGold = cardData1.goblinsGold;
+
+        cardData2.fireShield = cardData1.fireShield;
+        cardData2.bombShield = cardData1.bombShield;
+        cardData2.poisonShield = cardData1.poisonShield;
     }
 
     public void FillRotatingTrapDirectionsDataForThisCard()

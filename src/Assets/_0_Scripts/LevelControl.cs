@@ -285,8 +285,8 @@ public class LevelControl : MonoBehaviour
         float delay = 0f;
         logicCardChangesAfterMovement.ChangeAllCardsDataAfterMovementIsFinished(ref delay);
 
-        StartCoroutine(SwitchToWaitingAfterDelay(delay));
         CheckIfGameIsOver();
+        StartCoroutine(SwitchToWaitingAfterDelay(delay));
     }
 
     void ExplodeBurningCards()

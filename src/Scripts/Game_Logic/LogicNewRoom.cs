@@ -100,10 +100,11 @@ public class LogicNewRoom : MonoBehaviour {
             case (Rooms.SNAKE_ROOM):
                 if (type == CARDS.CardType.ENEMY)
                 {
-                    if (Random.value < 0.45)
+                    float snakeValue = Random.value;
+                    if (snakeValue < 0.45)
                     {
                         return CARDS.CardSubType.SNAKE;
-                    } else if (Random.value < 0.85)
+                    } else if (snakeValue < 0.85)
                     {
                         return CARDS.CardSubType.SNAKE_2;
                     }
@@ -118,11 +119,12 @@ public class LogicNewRoom : MonoBehaviour {
                 }
 
             case (Rooms.SKELETON_ROOM):
-                if (Random.value < 0.45)
+                float skeletonValue = Random.value;
+                if (skeletonValue < 0.45)
                 {
                     return CARDS.CardSubType.SKELETON;
                 }
-                else if (Random.value < 0.85)
+                else if (skeletonValue < 0.85)
                 {
                     return CARDS.CardSubType.SKELETON_WITH_HORNS;
                 }

@@ -2086,9 +2086,9 @@ public class LogicCollision : MonoBehaviour
         //than all the cards that are close to our cards will be allowed to attack, thus, several cycles are there
         for (int j = 0; j < 4; j++)
         {
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < levelControl.logicData.rowWidth; i++)
             {
-                for (int z = 0; z < 3; z++)
+                for (int z = 0; z < levelControl.logicData.columnWidth; z++)
                 {
                     if (levelControl.logicData.cardsDataArray[i, z].cardWasHitByLightninginThisTurn)
                     {
@@ -2125,7 +2125,7 @@ public class LogicCollision : MonoBehaviour
                 CardAttacksAnotherCardWithElectricity(levelControl.logicData.cardsDataArray[row, col], levelControl.logicData.cardsDataArray[row - 1, col], attackValue);
             }
         }
-        if (row + 1 < 3)
+        if (row + 1 < levelControl.logicData.rowWidth)
         {
             if (levelControl.logicData.cardsDataArray[row + 1, col].cardType == CARDS.CardType.ENEMY
                    && levelControl.logicData.cardsDataArray[row + 1, col].cardWasHitByLightninginThisTurn == false)
@@ -2149,7 +2149,7 @@ public class LogicCollision : MonoBehaviour
                 CardAttacksAnotherCardWithElectricity(levelControl.logicData.cardsDataArray[row, col], levelControl.logicData.cardsDataArray[row, col - 1], attackValue);
             }
         }
-        if (col + 1 < 3)
+        if (col + 1 < levelControl.logicData.columnWidth)
         {
             if (levelControl.logicData.cardsDataArray[row, col + 1].cardType == CARDS.CardType.ENEMY
                     && levelControl.logicData.cardsDataArray[row, col + 1].cardWasHitByLightninginThisTurn == false)

@@ -22,6 +22,7 @@ public struct FieldStateData {
 
     public void NullifyData(){
         // resets the counters in one call, instead of creating the struct anew with {}
+	    numberOfCoinsOnTheMap = 0;
 	    numberOfHealthsOnTheMap = 0;
 	    numberOfSwordsOnTheMap = 0;
 	    numberOfWandsOnTheMap = 0;
