@@ -202,6 +202,11 @@ public class PlayTests : SceneTest
 
         Assert.Equal(CardData.CardCurrentEffect.POISONED, Hero.currentEffect);
         Assert.True(Hero.health < health);
+
+        scene.CardObject(Hero.row, Hero.column).GetComponent<CardGraphics>().CreateOrRefreshVisuals();
+        scene.Run(0.1f);
+
+        Assert.NotNull(GameObject.Find("Prefabs/EffectPrefabs/PoisonConstant(Clone)"));
     }
 
     [Fact]

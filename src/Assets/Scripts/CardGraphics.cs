@@ -704,7 +704,7 @@ public class CardGraphics : MonoBehaviour
             int totalRotation = 0;
             while (totalRotation < 90)
             {
-                int rotationThisUpdate = (int)((-300) * Time.deltaTime);
+                int rotationThisUpdate = Mathf.Min(-1, (int)((-300) * Time.deltaTime));
                 totalRotation += -1 * rotationThisUpdate;
                 mainspriteTransform.Rotate(new Vector3(0, 0, rotationThisUpdate));
                 yield return null;
@@ -1428,16 +1428,19 @@ public class CardGraphics : MonoBehaviour
         if (poisonConstantparticleGameObject != null)
         {
             Destroy(poisonConstantparticleGameObject);
+            poisonConstantparticleGameObject = null;
         }
 
         if (healingConstantparticleGameObject != null)
         {
             Destroy(healingConstantparticleGameObject);
+            healingConstantparticleGameObject = null;
         }
 
         if (fireConstantparticleGameObject != null)
         {
             Destroy(fireConstantparticleGameObject);
+            fireConstantparticleGameObject = null;
         }
 
         mainSpriteAnimator.SetTrigger("SetIdle");

@@ -130,7 +130,7 @@ public class Wrapping : MonoBehaviour
 
             foreach (string word in words)
             {
-                if ((temporaryLine + " " + word).Length <= maxNumberOfSymbols && word != "\\n")
+                if ((temporaryLine + word).Length <= maxNumberOfSymbols && word != "\\n")
                 {
                     temporaryLine = temporaryLine + word;
                 }
