@@ -62,8 +62,10 @@ public sealed partial class GameScene
         switch (words[0])
         {
             case "swipe":
-                Swipe((LevelControl.Direction)(Array.IndexOf(directions, words[1]) + 1));
-                return Array.IndexOf(directions, words[1]) >= 0;
+                int swipe = Array.IndexOf(directions, words[1]);
+                if (swipe >= 0)
+                    Swipe((LevelControl.Direction)(swipe + 1));
+                return swipe >= 0;
             case "tap":
                 Press(int.Parse(words[1]), int.Parse(words[2]), 0.1f);
                 return true;
