@@ -114,7 +114,7 @@ public class GrenadierLogicCollision : LogicCollision
 
     public override void CardGotAttackedFromDistance(CARDS.CardSubType attackingSubType, CardData cardData, int attackValue, ref int damageDealt, LevelControl.Direction directionFromAttackingCardToThisCard, float delay, bool thisIsSpecialAttack)
     {
-        if ((attackingSubType == CARDS.CardSubType.WAND_FIRE || attackingSubType == CARDS.CardSubType.WAND_FIRE_SPECIAL || cards.listOfAllFireTraps.Contains(attackingSubType)) && cardData == levelControl.logicData.characterCardData && levelControl.gameAndCharacterData.thisPowerSelected[10] == false)
+        if ((attackingSubType == CARDS.CardSubType.WAND_FIRE || attackingSubType == CARDS.CardSubType.WAND_FIRE_SPECIAL || cards.listOfAllFireTraps.Contains(attackingSubType)) && cardData == levelControl.logicData.characterCardData && levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_FIRE_SHIELD] == false)
         {
             if (cardData.currentEffect != CardData.CardCurrentEffect.BURNING)
             {
@@ -127,7 +127,7 @@ public class GrenadierLogicCollision : LogicCollision
         }
 
 
-        if (levelControl.gameAndCharacterData.thisPowerSelected[11])
+        if (levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_BOMB_SHIELD])
         {
             if (attackingSubType == CARDS.CardSubType.BOMB || attackingSubType == CARDS.CardSubType.DYNAMITE)
             {
@@ -136,8 +136,8 @@ public class GrenadierLogicCollision : LogicCollision
                     graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(CardGraphics.AnimationType.SHOW_BOMB_SHIELD));
                     damageDealt = 0;
 
-                    int level = levelControl.gameAndCharacterData.powersLevels[11];
-                    int damage = powers.GetPowerStrengthByIDAndLevel(11, level);
+                    int level = levelControl.gameAndCharacterData.powersLevels[(int)POWER_ID.ID_BOMB_SHIELD];
+                    int damage = powers.GetPowerStrengthByIDAndLevel((int)POWER_ID.ID_BOMB_SHIELD, level);
                     StartCoroutine(DamageRandomEnemy(0.5f, damage));
                     return;
                 }

@@ -100,10 +100,10 @@ public class MageLogicCollision : LogicCollision
             if (cards.listOfAllFireTraps.Contains(attackingSubType) || attackingSubType == CARDS.CardSubType.WAND_FIRE)
             {
 
-                if (levelControl.gameAndCharacterData.thisPowerSelected[10])
+                if (levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_FIRE_SHIELD])
                 {
-                    int level = levelControl.gameAndCharacterData.powersLevels[10];
-                    int damage = powers.GetPowerStrengthByIDAndLevel(10, level);
+                    int level = levelControl.gameAndCharacterData.powersLevels[(int)POWER_ID.ID_FIRE_SHIELD];
+                    int damage = powers.GetPowerStrengthByIDAndLevel((int)POWER_ID.ID_FIRE_SHIELD, level);
                     StartCoroutine(DamageRandomEnemy(0.5f, damage));
                 }
 

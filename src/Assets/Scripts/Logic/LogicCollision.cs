@@ -433,7 +433,7 @@ public class LogicCollision : MonoBehaviour
         {
             if (otherCard.trapSpikesAreActive)
             {
-                if (levelControl.gameAndCharacterData.thisPowerSelected[10])
+                if (levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_FIRE_SHIELD])
                 {
                     graphics.ExecuteCardAnimationForThisCardData(characterCard, new CardAnimationInstruction(CardGraphics.AnimationType.SHOW_FIRE_SHIELD));
                     
@@ -442,8 +442,8 @@ public class LogicCollision : MonoBehaviour
                     otherCard.cardDied = true;
                     
                     SingletonMono<Sound>.Instance.PlayClashSound();
-                    int powerLevel = levelControl.gameAndCharacterData.powersLevels[10];
-                    int damageAmount = powers.GetPowerStrengthByIDAndLevel(10, powerLevel);
+                    int powerLevel = levelControl.gameAndCharacterData.powersLevels[(int)POWER_ID.ID_FIRE_SHIELD];
+                    int damageAmount = powers.GetPowerStrengthByIDAndLevel((int)POWER_ID.ID_FIRE_SHIELD, powerLevel);
                     StartCoroutine(DamageRandomEnemy(0.5f, damageAmount));
                 }
                 // if we don't have a shield or we have a shield but we didn't attack we take the damage
@@ -1084,17 +1084,17 @@ public class LogicCollision : MonoBehaviour
     {
         bool thisPlayerHavePower = false;
         int powerNumber = 0;
-        if (levelControl.logicPowers.powerType.Length > 0 && levelControl.logicPowers.powerType[0] == 8)
+        if (levelControl.logicPowers.powerType.Length > 0 && levelControl.logicPowers.powerType[0] == POWERS.TELEPORT)
         {
             thisPlayerHavePower = true;
             powerNumber = 0;
         }
-        if (levelControl.logicPowers.powerType.Length > 1 && levelControl.logicPowers.powerType[1] == 8)
+        if (levelControl.logicPowers.powerType.Length > 1 && levelControl.logicPowers.powerType[1] == POWERS.TELEPORT)
         {
             thisPlayerHavePower = true;
             powerNumber = 1;
         }
-        if (levelControl.logicPowers.powerType.Length > 2 && levelControl.logicPowers.powerType[2] == 8)
+        if (levelControl.logicPowers.powerType.Length > 2 && levelControl.logicPowers.powerType[2] == POWERS.TELEPORT)
         {
             thisPlayerHavePower = true;
             powerNumber = 2;
@@ -2263,7 +2263,7 @@ public class LogicCollision : MonoBehaviour
 
         if (cardData.cardType == CARDS.CardType.CHARACTER)
         {
-            if (levelControl.gameAndCharacterData.thisPowerSelected[10])
+            if (levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_FIRE_SHIELD])
             {
                 if (cards.listOfAllFireTraps.Contains(attackingSubType)
                 || attackingSubType == CARDS.CardSubType.WAND_FIRE
@@ -2273,20 +2273,20 @@ public class LogicCollision : MonoBehaviour
 
                     graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(CardGraphics.AnimationType.SHOW_FIRE_SHIELD));
                     damageDealt = 0;
-                    int powerLevel = levelControl.gameAndCharacterData.powersLevels[10];
-                    int damageAmount = powers.GetPowerStrengthByIDAndLevel(10, powerLevel);
+                    int powerLevel = levelControl.gameAndCharacterData.powersLevels[(int)POWER_ID.ID_FIRE_SHIELD];
+                    int damageAmount = powers.GetPowerStrengthByIDAndLevel((int)POWER_ID.ID_FIRE_SHIELD, powerLevel);
                     StartCoroutine(DamageRandomEnemy(0.5f, damageAmount));
                     return;
                 }
             }
 
-            if (levelControl.gameAndCharacterData.thisPowerSelected[11] && attackingSubType == CARDS.CardSubType.BOMB)
+            if (levelControl.gameAndCharacterData.thisPowerSelected[(int)POWER_ID.ID_BOMB_SHIELD] && attackingSubType == CARDS.CardSubType.BOMB)
             {
                 graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(CardGraphics.AnimationType.SHOW_BOMB_SHIELD));
                 damageDealt = 0;
 
-                int powerLevel = levelControl.gameAndCharacterData.powersLevels[11];
-                int damageAmount = powers.GetPowerStrengthByIDAndLevel(11, powerLevel);
+                int powerLevel = levelControl.gameAndCharacterData.powersLevels[(int)POWER_ID.ID_BOMB_SHIELD];
+                int damageAmount = powers.GetPowerStrengthByIDAndLevel((int)POWER_ID.ID_BOMB_SHIELD, powerLevel);
                 StartCoroutine(DamageRandomEnemy(0.5f, damageAmount));
                 return;
             }

@@ -91,7 +91,7 @@ public class LogicPowers : MonoBehaviour {
                 }
                 counter++;
                 // thread for changing dexterity
-                if (i == 3){
+                if (i == POWERS.DEXTERITY_UP){
                     dexterityEffect = powers.GetPowerStrengthByIDAndLevel(i, powerLevel);
                 }
                 if (counter > 3){
