@@ -401,7 +401,7 @@ public class CARDS : MonoBehaviour {
                 } else if (card.cardSubType == CardSubType.WOODEN_TOTEM) {
                     card.health = card.cardLevel / 2;
                 } else if (card.cardSubType == CardSubType.NECROMANCER) {
-                    card.health = (int)((float)card.cardLevel / 2.9f);
+                    card.health = (int)(card.cardLevel / 2.9f);
                 } else if (card.cardSubType == CardSubType.EYE_SMALL) {
                     card.health = UnityEngine.Random.Range(1, 2);
                 } else if (card.cardSubType == CardSubType.FIRE_1) {
@@ -423,12 +423,12 @@ public class CARDS : MonoBehaviour {
                     card.maxHealth = Mathf.Max(card.cardLevel / 3, 1);
                     card.health = card.maxHealth;
                 } else if (card.cardSubType == CardSubType.EVIL_KNIGHT) {
-                    card.maxHealth = (int)((float)card.cardLevel*1.2f);
+                    card.maxHealth = (int)(card.cardLevel*1.2f);
                     card.health = card.maxHealth;
                 } else if (card.cardSubType == CardSubType.PHOENIX) {
                     card.health = card.cardLevel;
                 } else if (card.cardSubType == CardSubType.KNIGHT_WITH_THE_SHIELD) {
-                    card.health = (int)((float)card.cardLevel * 1.2f);
+                    card.health = (int)(card.cardLevel * 1.2f);
                 } else if (card.cardSubType == CardSubType.OCTOSPHERE) {
                     card.health = 13;
                 } else if (card.cardSubType == CardSubType.ICE_1) {
@@ -547,7 +547,7 @@ public class CARDS : MonoBehaviour {
 
             case CardType.RARE_BONUS:
                 if (card.cardSubType == CardSubType.RUBY||card.cardSubType == CardSubType.SAPPHIRE) {
-                    card.bonus = UnityEngine.Random.Range(card.cardLevel, (int)((float)card.cardLevel*1.6f));
+                    card.bonus = UnityEngine.Random.Range(card.cardLevel, (int)(card.cardLevel*1.6f));
                 } else if (card.cardSubType == CardSubType.EMPTY) {
                     card.bonus = 0;
                 } else {
@@ -1777,7 +1777,7 @@ public class CARDS : MonoBehaviour {
                     cardData.cardSubType = CardSubType.COIN;
                     cardData.mainWeaponAttackValue = 0;
                     cardData.health = 0;
-                    cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 1.065f));
+                    cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 1.065f));
                 }
                 break;
 
@@ -1923,7 +1923,7 @@ public class CARDS : MonoBehaviour {
 
             case CardSubType.MONSTER_09:
                 cardData.cardSubType = CardSubType.MONSTER_08;
-                cardData.health = Mathf.Max(1, (int)((float)cardData.cardLevel / 3f));
+                cardData.health = Mathf.Max(1, (int)(cardData.cardLevel / 3f));
                 break;
 
             case CardSubType.BAT_WITH_BLINDNESS_POTION:
@@ -1963,14 +1963,14 @@ public class CARDS : MonoBehaviour {
                 break;
 
             case CardSubType.ZOMBIE_WITH_HEADCRAB:
-                cardData.cardLevel = UnityEngine.Random.Range(1, (int)((float)cardData.cardLevel / 2f));
+                cardData.cardLevel = UnityEngine.Random.Range(1, (int)(cardData.cardLevel / 2f));
                 cardData.cardType = CardType.ENEMY;
                 cardData.cardSubType = CardSubType.ZOMBIE_WITHOUT_HEADCRAB;
                 cardData.health = cardData.cardLevel;
                 break;
 
             case CardSubType.ZOMBIE_WITHOUT_HEADCRAB:
-                cardData.cardLevel = UnityEngine.Random.Range(1, (int)((float)cardData.cardLevel / 2f));
+                cardData.cardLevel = UnityEngine.Random.Range(1, (int)(cardData.cardLevel / 2f));
                 cardData.cardType = CardType.ENEMY;
                 cardData.cardSubType = CardSubType.SKELETON_ZOMBIE;
                 cardData.health = cardData.cardLevel;
@@ -2042,24 +2042,24 @@ public class CARDS : MonoBehaviour {
                 cardData.cardLevel = UnityEngine.Random.Range(1, cardData.cardLevel - 1);
                 cardData.cardType = CardType.ENEMY;
                 cardData.cardSubType = CardSubType.ZOMBIE_WITHOUT_MASK;
-                cardData.health = Mathf.Max((int)((float)cardData.cardLevel / 2.5f), 1);
+                cardData.health = Mathf.Max((int)(cardData.cardLevel / 2.5f), 1);
                 break;
 
             case CardSubType.COIN:
                 cardData.material = MaterialType.NULL;
-                cardData.bonus = UnityEngine.Random.Range(1, Mathf.Max(1, (int)(cardData.bonus - 1)));
+                cardData.bonus = UnityEngine.Random.Range(1, Mathf.Max(1, cardData.bonus - 1));
                 break;
 
             case CardSubType.RUBY:
                 cardData.material = MaterialType.NULL;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.bonus / 3f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.bonus / 3f));
                 cardData.cardType = CardType.COIN;
                 cardData.cardSubType = CardSubType.COIN;
                 break;
 
             case CardSubType.SAPPHIRE:
                 cardData.material = MaterialType.NULL;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.bonus / 3f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.bonus / 3f));
                 cardData.cardType = CardType.COIN;
                 cardData.cardSubType = CardSubType.COIN;
                 break;
@@ -2067,13 +2067,13 @@ public class CARDS : MonoBehaviour {
             case CardSubType.SNAKE:
                 cardData.cardType = CardType.COIN;
                 cardData.cardSubType = CardSubType.COIN;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 2f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 2f));
                 break;
 
             case CardSubType.SNAKE_2:
                 cardData.cardType = CardType.COIN;
                 cardData.cardSubType = CardSubType.COIN;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 2f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 2f));
                 break;
 
             case CardSubType.GHOST_OLD:
@@ -2084,7 +2084,7 @@ public class CARDS : MonoBehaviour {
             case CardSubType.SNAKE_3:
                 cardData.cardType = CardType.COIN;
                 cardData.cardSubType = CardSubType.COIN;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 2f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 2f));
                 break;
 
             case CardSubType.ROTATING_CANNON_1:
@@ -2119,7 +2119,7 @@ public class CARDS : MonoBehaviour {
                 } else {
                     cardData.cardType = CardType.COIN;
                     cardData.cardSubType = CardSubType.COIN;
-                    cardData.bonus = Mathf.Max(1,(int)((float)cardData.cardLevel / 1.065f));
+                    cardData.bonus = Mathf.Max(1,(int)(cardData.cardLevel / 1.065f));
                 }
                 break;
 
@@ -2162,7 +2162,7 @@ public class CARDS : MonoBehaviour {
                     cardData.cardSubType = CardSubType.COIN;
                     cardData.mainWeaponAttackValue = 0;
                     cardData.health = 0;
-                    cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 1.065f));
+                    cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 1.065f));
                 }
                 break;
 
@@ -2177,7 +2177,7 @@ public class CARDS : MonoBehaviour {
                     cardData.cardSubType = CardSubType.COIN;
                     cardData.mainWeaponAttackValue = 0;
                     cardData.health = 0;
-                    cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 1.065f));
+                    cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 1.065f));
                 }
                 break;
                 
@@ -2187,7 +2187,7 @@ public class CARDS : MonoBehaviour {
                 cardData.cardSubType = CardSubType.COIN;
                 cardData.mainWeaponAttackValue = 0;
                 cardData.health = 0;
-                cardData.bonus = Mathf.Max(1, (int)((float)cardData.cardLevel / 1.065f));
+                cardData.bonus = Mathf.Max(1, (int)(cardData.cardLevel / 1.065f));
                 break;
         }
 

@@ -610,8 +610,8 @@ public class CardGraphics : MonoBehaviour
             secondSpriteRenderer.sprite = SingletonMono<PrefabAndTextureHolder>.Instance.GetEyeSprite();
             if (levelControl.logicData.characterCardData != null)
             {
-                Vector3? vector = logicHelperMethods.GetNormalVector3FromCard1ToCard2(thisCardData, levelControl.logicData.characterCardData);
-                secondSpriteRenderer.gameObject.GetComponent<Transform>().localPosition = (Vector3)vector * 0.05f + new Vector3(0, 0, -0.06f);
+                Vector3 vector = logicHelperMethods.GetNormalVector3FromCard1ToCard2(thisCardData, levelControl.logicData.characterCardData);
+                secondSpriteRenderer.gameObject.GetComponent<Transform>().localPosition = vector * 0.05f + new Vector3(0, 0, -0.06f);
             }
         }
         else
@@ -628,8 +628,8 @@ public class CardGraphics : MonoBehaviour
             secondSpriteRenderer.sprite = SingletonMono<PrefabAndTextureHolder>.Instance.GetEyesSprite();
             if (levelControl.logicData.characterCardData != null)
             {
-                Vector3? vector = logicHelperMethods.GetNormalVector3FromCard1ToCard2(thisCardData, levelControl.logicData.characterCardData);
-                secondSpriteRenderer.gameObject.GetComponent<Transform>().localPosition = (Vector3)vector * 0.018f + new Vector3(0.02f, 0.02f, -0.06f);
+                Vector3 vector = logicHelperMethods.GetNormalVector3FromCard1ToCard2(thisCardData, levelControl.logicData.characterCardData);
+                secondSpriteRenderer.gameObject.GetComponent<Transform>().localPosition = vector * 0.018f + new Vector3(0.02f, 0.02f, -0.06f);
             }
         }
         else secondSpriteRenderer.enabled = false;

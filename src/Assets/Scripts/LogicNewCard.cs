@@ -414,7 +414,7 @@ public class LogicNewCard : MonoBehaviour {
 		} else if (cardType == CARDS.CardType.TRAP) {
 			return Random.Range (1, (int)(levelControl.logicData.currentDifficulty/2));
 		} else if (cardType == CARDS.CardType.HEALTH) {
-			return Random.Range ((int)(levelControl.logicData.characterCardData.maxHealth / 3), levelControl.logicData.characterCardData.maxHealth);
+			return Random.Range (levelControl.logicData.characterCardData.maxHealth / 3, levelControl.logicData.characterCardData.maxHealth);
 		} else if (cardType == CARDS.CardType.MAX_HEALTH_INCREASE) {
 			return 1;
 		} else if (cardType == CARDS.CardType.COIN) {

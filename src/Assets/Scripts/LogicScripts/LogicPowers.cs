@@ -595,7 +595,7 @@ public class LogicPowers : MonoBehaviour {
             // and now it also has weapon powers
             if(characterCard.cardType == CARDS.CardType.ENEMY){
                 int initialHealth = characterCard.health; 
-                int damage = (int)(Mathf.Max((initialHealth/2), 1));
+                int damage = Mathf.Max((initialHealth/2), 1);
                 levelControl.logicCollision.DamageThisEnemyWithoutAnimation(characterCard, damage);
             }
         }
