@@ -111,7 +111,6 @@ public class HeroTests : SceneTest
         PlayAs(7);
         Assert.True(scene.menu.weaponStackHolder.activeSelf);
         int attack = Hero.mainWeaponAttackValue;
-        CARDS.CardSubType weapon = Hero.weaponSubTypeInPosession;
         CardData sword = Put(1, 0, CARDS.CardType.WEAPON, CARDS.CardSubType.SWORD1);
         sword.bonus = 6;
 

@@ -94,7 +94,7 @@ public class PlayTests : SceneTest
     public void AMaxHealthCardRaisesTheMaximum()
     {
         int maxHealth = Hero.maxHealth;
-        CardData card = Put(2, 1, CARDS.CardType.MAX_HEALTH_INCREASE, CARDS.CardSubType.MAX_HEALTH_INCREASE);
+        Put(2, 1, CARDS.CardType.MAX_HEALTH_INCREASE, CARDS.CardSubType.MAX_HEALTH_INCREASE);
 
         Key(KeyCode.UpArrow);
 

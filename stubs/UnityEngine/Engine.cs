@@ -152,7 +152,7 @@ namespace UnityEngine
                     }
                 }
             }
-            else if (o is Transform t)
+            else if (o is Transform)
                 Debug.LogError("Destroying the transform component is not allowed.");
             else if (o is Component c)
             {

@@ -1169,7 +1169,6 @@ public class CardGraphics : MonoBehaviour
     private IEnumerator ShowPortalMessage(float delay, int textCode1)
     {
         yield return new WaitForSeconds(delay);
-        int languageID = menuManager.gameAndCharacterData.languageID;
         GameObject portalTextObject = SingletonMono<PrefabAndTextureHolder>.Instance.GetPortalMessageObject();
         GameObject textObject1 = portalTextObject.GetComponent<ReferenceToTextChild>().textObject;
         textObject1.GetComponent<TextController111>().textCode = textCode1;
@@ -1409,8 +1408,6 @@ public class CardGraphics : MonoBehaviour
     {
         if (fireConstantparticleGameObject == null)
         {
-            int row = thisCardData.row;
-            int column = thisCardData.column;
             GameObject firePrefab = SingletonMono<PrefabAndTextureHolder>.Instance.GetFireConstantEffect();
             Vector3 position = new Vector3(0, 0, 0);
             fireConstantparticleGameObject = Instantiate(firePrefab, position, Quaternion.identity);

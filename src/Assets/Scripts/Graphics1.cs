@@ -111,10 +111,9 @@ public class Graphics1 : MonoBehaviour
         int row = cardData.row;
         int column = cardData.column;
 
-        GameObject tempCard = cardPrefab;
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column);
 
-        GameObject newCard = Instantiate(tempCard, position, Quaternion.identity);
+        GameObject newCard = Instantiate(cardPrefab, position, Quaternion.identity);
 
         //set size
         if(levelControl.logicData.rowWidth == 4)

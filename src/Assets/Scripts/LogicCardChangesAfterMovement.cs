@@ -301,8 +301,6 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
                             instruction1);
                         SingletonMono<Sound>.Instance.PlayArrowSwingSound(0f);
 
-                        LevelControl.Direction direction = logicHelperMethods.GetDirectionInWhichCard1CanAttackCard2(skeletonData, characterCardData);
-
                         CardAnimationInstruction instruction2 = new CardAnimationInstruction(CardGraphics.AnimationType.ARROW_HIT, 0f);
                         instruction2.particleTravelTime = 0.15f;
                         instruction2.cardData1 = skeletonData;
@@ -338,8 +336,6 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
                         graphics.ExecuteCardAnimationForThisCardData(levelControl.logicData.characterCardData,
                             instruction1);
                         SingletonMono<Sound>.Instance.PlayArrowSwingSound(0f);
-
-                        LevelControl.Direction direction = logicHelperMethods.GetDirectionInWhichCard1CanAttackCard2(thiefData, characterCardData);
 
                         CardAnimationInstruction instruction2 = new CardAnimationInstruction(CardGraphics.AnimationType.ARROW_HIT, 0f);
                         instruction2.particleTravelTime = 0.15f;

@@ -34,10 +34,7 @@ public class TransltionData : MonoBehaviour
                         if (columnNumber > 0)
                         {
                             int newColumnNumber = columnNumber + 7;
-                            string cell2 = cell;
-                            cell2 = cell2.Replace("\\n", "\n");
-
-                            translationsArray[rowNumber, newColumnNumber] = cell2;
+                            translationsArray[rowNumber, newColumnNumber] = cell.Replace("\\n", "\n");
                         }
 
                         columnNumber++;

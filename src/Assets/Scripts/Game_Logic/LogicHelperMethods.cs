@@ -241,8 +241,6 @@ public class LogicHelperMethods : MonoBehaviour {
 
     public bool CanIMoveInThisDirectionFromThisCardWithoutGoingOutOfTheArrayBoundaries(CardData cardData, LevelControl.Direction direction)
     {
-        var array = levelControl.logicData.cardsDataArray;
-
         int maxRow = levelControl.logicData.rowWidth - 1;
         int maxColumn = levelControl.logicData.columnWidth - 1;
         
