@@ -31,25 +31,25 @@ public class CardAnimationInstruction {
         particleTravelTime = 0f;
     }
 
-    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay1) {
+    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay) {
         this.animationType = animationType;
-        delay = delay1;
+        this.delay = delay;
         direction = LevelControl.Direction.NULL;
         particleTravelTime = 0f;
     }
 
-    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay2, LevelControl.Direction direction2) {
+    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay, LevelControl.Direction direction) {
         this.animationType = animationType;
-        delay = delay2;
-        direction = direction2;
+        this.delay = delay;
+        this.direction = direction;
         particleTravelTime = 0f;
     }
 
-    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay2, GameObject powerGameObject2, float particleTravelTime2) {
+    public CardAnimationInstruction(CardGraphics.AnimationType animationType, float delay, GameObject powerGameObject, float particleTravelTime) {
         this.animationType = animationType;
-        delay = delay2;
+        this.delay = delay;
         direction = LevelControl.Direction.NULL;
-        powerGameObject = powerGameObject2;
-        particleTravelTime = particleTravelTime2;
+        this.powerGameObject = powerGameObject;
+        this.particleTravelTime = particleTravelTime;
     }
 }

@@ -199,7 +199,7 @@ public class CardGraphics : MonoBehaviour
     }
 
     private delegate void NoParametersDelegate();
-    private delegate void CardCataParameterDelegate(GameObject gameObject);
+    private delegate void GameObjectParameterDelegate(GameObject gameObject);
 
 
     private GameObject healingConstantparticleGameObject;
@@ -673,7 +673,7 @@ public class CardGraphics : MonoBehaviour
         noParametersMethod();
     }
 
-    private IEnumerator WaitAndExecuteGameObjectParameterMethod(float delay, GameObject gameObject, CardCataParameterDelegate gameObjectParameterMethod)
+    private IEnumerator WaitAndExecuteGameObjectParameterMethod(float delay, GameObject gameObject, GameObjectParameterDelegate gameObjectParameterMethod)
     {
         yield return new WaitForSeconds(delay);
         gameObjectParameterMethod(gameObject);
@@ -927,7 +927,7 @@ public class CardGraphics : MonoBehaviour
                 break;
 
             case (AnimationType.CHARACTER_RECIEVED_NEW_WEAPON_WITHOUT_APPEARING):
-                StartCoroutine(WaitAndExecuteNoParametersMethod(animationInstruction.delay, ShowNewWeapon2));
+                StartCoroutine(WaitAndExecuteNoParametersMethod(animationInstruction.delay, ShowNewWeaponWithoutAppearing));
                 break;
 
             case (AnimationType.CHARACTER_USED_WEAPON_AND_IT_REMAINED):
@@ -1166,12 +1166,12 @@ public class CardGraphics : MonoBehaviour
         Instantiate(SingletonMono<PrefabAndTextureHolder>.Instance.GetPortalBlackObject());
     }
 
-    private IEnumerator ShowPortalMessage(float delay, int textCode1)
+    private IEnumerator ShowPortalMessage(float delay, int textCode)
     {
         yield return new WaitForSeconds(delay);
         GameObject portalTextObject = SingletonMono<PrefabAndTextureHolder>.Instance.GetPortalMessageObject();
-        GameObject textObject1 = portalTextObject.GetComponent<ReferenceToTextChild>().textObject;
-        textObject1.GetComponent<TextController111>().textCode = textCode1;
+        GameObject textObject = portalTextObject.GetComponent<ReferenceToTextChild>().textObject;
+        textObject.GetComponent<TextController111>().textCode = textCode;
         Instantiate(portalTextObject);
     }
 
@@ -1351,7 +1351,7 @@ public class CardGraphics : MonoBehaviour
         int row = thisCardData.row;
         int column = thisCardData.column;
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        GameObject magicAnimationObject = SingletonMono<PrefabAndTextureHolder>.Instance.GetGoblinStealingEffect();
+        GameObject goblinStealingEffect = SingletonMono<PrefabAndTextureHolder>.Instance.GetGoblinStealingEffect();
         Vector3 rotation = new Vector3(0, 0, 0);
         if (direction == LevelControl.Direction.RIGHT)
         {
@@ -1367,7 +1367,7 @@ public class CardGraphics : MonoBehaviour
 
             rotation = new Vector3(0, 0, 90);
         }
-        Instantiate(magicAnimationObject, position, Quaternion.Euler(rotation));
+        Instantiate(goblinStealingEffect, position, Quaternion.Euler(rotation));
     }
 
 
@@ -1627,7 +1627,7 @@ public class CardGraphics : MonoBehaviour
         ShowOrHideBombText();
     }
 
-    private void ShowNewWeapon2() // a copy of new weapon method without the appear animation
+    private void ShowNewWeaponWithoutAppearing() // a copy of new weapon method without the appear animation
     {
         mainCharacterWeaponText.SetActive(true);
         mainCharacterWeaponText.GetComponent<TextMesh>().text = thisCardData.mainWeaponAttackValue.ToString();
@@ -1713,9 +1713,9 @@ public class CardGraphics : MonoBehaviour
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject oreExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetOreBExplosion();
+        GameObject oreBExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetOreBExplosion();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        Instantiate(oreExplosion, position, Quaternion.identity);
+        Instantiate(oreBExplosion, position, Quaternion.identity);
     }
 
     private void ShowFireExplosion()
@@ -1731,30 +1731,30 @@ public class CardGraphics : MonoBehaviour
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject fireExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetFireImplosion();
+        GameObject fireImplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetFireImplosion();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        GameObject hey = Instantiate(fireExplosion, position, Quaternion.identity);
-        hey.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
+        GameObject implosion = Instantiate(fireImplosion, position, Quaternion.identity);
+        implosion.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
     }
 
     private void ShowPoisonImplosion()
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject fireExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetPoisonImplosion();
+        GameObject poisonImplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetPoisonImplosion();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        GameObject hey = Instantiate(fireExplosion, position, Quaternion.identity);
-        hey.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
+        GameObject implosion = Instantiate(poisonImplosion, position, Quaternion.identity);
+        implosion.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
     }
 
     private void ShowIceImplosion()
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject fireExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetIceImplosion();
+        GameObject iceImplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetIceImplosion();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        GameObject hey = Instantiate(fireExplosion, position, Quaternion.identity);
-        hey.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
+        GameObject implosion = Instantiate(iceImplosion, position, Quaternion.identity);
+        implosion.GetComponent<Transform>().localEulerAngles = new Vector3(-90, 0, 0);
     }
 
     private void ShowHealingEffect()
@@ -1776,9 +1776,9 @@ public class CardGraphics : MonoBehaviour
 
         GameObject powerEffectObject = Resources.Load<GameObject>("Prefabs/EffectPrefabs/HurricaneEffect");
         GameObject powerEffectTargetObject = Resources.Load<GameObject>("Prefabs/EffectPrefabs/HurricaneTarget");
-        GameObject target1 = Instantiate(powerEffectTargetObject, targetPos, Quaternion.identity);
+        GameObject target = Instantiate(powerEffectTargetObject, targetPos, Quaternion.identity);
         powerEffectObject.GetComponent<MoveGamobjectToTarget>().timeToMove = particleTravelTime;
-        powerEffectObject.GetComponent<MoveGamobjectToTarget>().target = target1;
+        powerEffectObject.GetComponent<MoveGamobjectToTarget>().target = target;
         Instantiate(powerEffectObject, hurricaneStartingPos, Quaternion.identity);
     }
 
@@ -1791,9 +1791,9 @@ public class CardGraphics : MonoBehaviour
 
         GameObject powerEffectObject = Resources.Load<GameObject>("Prefabs/EffectPrefabs/FireStormEffect");
         GameObject powerEffectTargetObject = Resources.Load<GameObject>("Prefabs/EffectPrefabs/HurricaneTarget");
-        GameObject target1 = Instantiate(powerEffectTargetObject, targetPos, Quaternion.identity);
+        GameObject target = Instantiate(powerEffectTargetObject, targetPos, Quaternion.identity);
         powerEffectObject.GetComponent<MoveGamobjectToTarget>().timeToMove = particleTravelTime;
-        powerEffectObject.GetComponent<MoveGamobjectToTarget>().target = target1;
+        powerEffectObject.GetComponent<MoveGamobjectToTarget>().target = target;
         Instantiate(powerEffectObject, hurricaneStartingPos, Quaternion.identity);
     }
 
@@ -1985,9 +1985,9 @@ public class CardGraphics : MonoBehaviour
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject iceExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetWaterExplosion();
+        GameObject waterExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetWaterExplosion();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        Instantiate(iceExplosion, position, Quaternion.identity);
+        Instantiate(waterExplosion, position, Quaternion.identity);
     }
 
     private void ShowPoisonExplosion()
@@ -2003,9 +2003,9 @@ public class CardGraphics : MonoBehaviour
     {
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject iceExplosion = SingletonMono<PrefabAndTextureHolder>.Instance.GetWaterFireOff();
+        GameObject waterFireOff = SingletonMono<PrefabAndTextureHolder>.Instance.GetWaterFireOff();
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        Instantiate(iceExplosion, position, Quaternion.identity);
+        Instantiate(waterFireOff, position, Quaternion.identity);
     }
 
     private void ShowPhoenixEffect()
@@ -2036,17 +2036,17 @@ public class CardGraphics : MonoBehaviour
         ShowCameraShake2();
         int row = thisCardData.row;
         int column = thisCardData.column;
-        GameObject maceEffect1;
+        GameObject maceEffect;
         if (zeroForWhiteOneForRed == 0)
         {
-            maceEffect1 = SingletonMono<PrefabAndTextureHolder>.Instance.GetMaceEffect();
+            maceEffect = SingletonMono<PrefabAndTextureHolder>.Instance.GetMaceEffect();
         }
         else
         {
-            maceEffect1 = SingletonMono<PrefabAndTextureHolder>.Instance.GetmaceParticles();
+            maceEffect = SingletonMono<PrefabAndTextureHolder>.Instance.GetmaceParticles();
         }
         Vector3 position = cardDimentions.GetCardPositionDependingOnRowAndColumn(row, column) + new Vector3(0, 0, -0.5f);
-        Instantiate(maceEffect1, position, Quaternion.identity);
+        Instantiate(maceEffect, position, Quaternion.identity);
     }
 
     public void Move(float moveDelay, LevelControl.Direction direction)

@@ -9,15 +9,15 @@ public class MageLogicCollision : LogicCollision
     public override void ClashWithEnemyWithMagic(CardData characterCard, CardData otherCard, LevelControl.Direction directionInWhichCharacterAttacked)
     {
         //was enemy Cthulhu and not killed? the second hit goes to it again
-        bool isThereABananaBehind = false;
+        bool otherCardWillChangeItsPlace = false;
         if(otherCard.cardSubType == CARDS.CardSubType.CTHULHU && characterCard.mainWeaponAttackValue < otherCard.health)
         {
-            isThereABananaBehind = true;
+            otherCardWillChangeItsPlace = true;
         }
 
         //declare
         int damageDealt = 0;
-        CardData cardData = FindCardBehindAttackedCardIfAny(characterCard, otherCard);
+        CardData attackedCardNeighborCard = FindCardBehindAttackedCardIfAny(characterCard, otherCard);
 
         //show magic attack starting point
         if(characterCard.weaponSubTypeInPosession == CARDS.CardSubType.WAND_FIRE || characterCard.weaponSubTypeInPosession == CARDS.CardSubType.WAND_FIRE_SPECIAL)
@@ -56,36 +56,36 @@ public class MageLogicCollision : LogicCollision
         //deal damage to card behind card if identified earlier - anything but coins, ore, bottles, weapons
         List<CARDS.CardSubType> cardsThatCanNotBeMagicalyAttackedByThis = new List<CARDS.CardSubType>(){CARDS.CardSubType.ORE, CARDS.CardSubType.MAX_HEALTH_INCREASE, CARDS.CardSubType.RUBY, CARDS.CardSubType.COIN};
         List<CARDS.CardType> weaponsAndBottles = new List<CARDS.CardType>() { CARDS.CardType.HEALTH, CARDS.CardType.WEAPON };
-        if (cardData != null && !cardsThatCanNotBeMagicalyAttackedByThis.Contains(cardData.cardSubType) && !weaponsAndBottles.Contains(cardData.cardType))
+        if (attackedCardNeighborCard != null && !cardsThatCanNotBeMagicalyAttackedByThis.Contains(attackedCardNeighborCard.cardSubType) && !weaponsAndBottles.Contains(attackedCardNeighborCard.cardType))
         {
-            int attackPowerDealt2 = 0;
-            if (isThereABananaBehind)
+            int neighborDamageDealt = 0;
+            if (otherCardWillChangeItsPlace)
             {
-                CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, otherCard, attackPowerDealt, ref attackPowerDealt2, directionInWhichCharacterAttacked, 0.45f, false);
+                CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, otherCard, attackPowerDealt, ref neighborDamageDealt, directionInWhichCharacterAttacked, 0.45f, false);
 
                 graphics.ExecuteCardAnimationForThisCardData(otherCard, new CardAnimationInstruction(CardGraphics.AnimationType.CHANGED, 0.5f));
             }
             else
             {
-                CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, cardData, attackPowerDealt, ref attackPowerDealt2, directionInWhichCharacterAttacked, 0.45f, false);
+                CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, attackedCardNeighborCard, attackPowerDealt, ref neighborDamageDealt, directionInWhichCharacterAttacked, 0.45f, false);
             }
-            damageDealt = damageDealt + attackPowerDealt2;
+            damageDealt = damageDealt + neighborDamageDealt;
         }
 
 
         // look farther - on rows 4 wide deal damage to the card behind that card too - not to coin, ore, bottles, weapon
-        int attackPowerDealt3 = 0;
-        CardData cardData2 = null;
+        int secondNeighborDamageDealt = 0;
+        CardData attackedAttackedCardNeighborCard = null;
 
-        if(cardData != null)
+        if(attackedCardNeighborCard != null)
         {
-            cardData2 = FindCardBehindAttackedCardIfAny(otherCard, cardData);
+            attackedAttackedCardNeighborCard = FindCardBehindAttackedCardIfAny(otherCard, attackedCardNeighborCard);
         }
         
-        if (cardData2 != null && levelControl.logicData.rowWidth == 4 && !cardsThatCanNotBeMagicalyAttackedByThis.Contains(cardData2.cardSubType) && !weaponsAndBottles.Contains(cardData2.cardType))
+        if (attackedAttackedCardNeighborCard != null && levelControl.logicData.rowWidth == 4 && !cardsThatCanNotBeMagicalyAttackedByThis.Contains(attackedAttackedCardNeighborCard.cardSubType) && !weaponsAndBottles.Contains(attackedAttackedCardNeighborCard.cardType))
         {
-            CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, cardData2, attackPowerDealt, ref attackPowerDealt3, directionInWhichCharacterAttacked, 0.6f, false);
-            damageDealt = damageDealt + attackPowerDealt3;
+            CardGotAttackedFromDistance(characterCard.weaponSubTypeInPosession, attackedAttackedCardNeighborCard, attackPowerDealt, ref secondNeighborDamageDealt, directionInWhichCharacterAttacked, 0.6f, false);
+            damageDealt = damageDealt + secondNeighborDamageDealt;
         }
 
         levelControl.logicData.IncreaseTotalDamageDealtCounter(damageDealt);

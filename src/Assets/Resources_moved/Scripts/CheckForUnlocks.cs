@@ -107,15 +107,15 @@ public class CheckForUnlocks : MonoBehaviour
 
     
 
-    void CheckIfCharacterWasUnlocked(int level1)
+    void CheckIfCharacterWasUnlocked(int gameLevel)
     {
         for (int i = 0; i < 10; i++)
         {
             if(menuManager.gameAndCharacterData.thisCharacterIsUnlockedByGold[i] == false)
             {
-                if(menuManager.gameAndCharacterData.dungeonLevelsToUnlockCharacters[i] == level1)
+                if(menuManager.gameAndCharacterData.dungeonLevelsToUnlockCharacters[i] == gameLevel)
                 {
-                    if(menuManager.gameAndCharacterData.scoreToUnlockCaracters[i] <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(level1-1))
+                    if(menuManager.gameAndCharacterData.scoreToUnlockCaracters[i] <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(gameLevel-1))
                     {
                         if(menuManager.gameAndCharacterData.thisCharacterUnlocked[i] == false)
                         {
@@ -131,13 +131,13 @@ public class CheckForUnlocks : MonoBehaviour
     }
 
    
-    void CheckIfPowerWasUnlocked(int level1)
+    void CheckIfPowerWasUnlocked(int gameLevel)
     {
         for (int i = 0; i < 12; i++)
         {
-            if(powers.GetDungeonNumberToUnlockThisPower(i) == level1)
+            if(powers.GetDungeonNumberToUnlockThisPower(i) == gameLevel)
             {
-                if(powers.GetScoreToUnlockThisPower(i) <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(level1-1))
+                if(powers.GetScoreToUnlockThisPower(i) <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(gameLevel-1))
                 {
                     if(menuManager.gameAndCharacterData.thisPowerUnlocked[i] == false)
                     {
@@ -155,13 +155,13 @@ public class CheckForUnlocks : MonoBehaviour
 
 
     
-    void CheckIfDungeonWasUnlocked(int level1)
+    void CheckIfDungeonWasUnlocked(int gameLevel)
     {
         for (int i = 0; i < 6; i++)
         {
-            if(i == level1)
+            if(i == gameLevel)
             {
-                if(menuManager.dungeonsHighScoresAndUnlocks.GetHighScoreToUnlockThisDungeon(i) <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(level1-1))
+                if(menuManager.dungeonsHighScoresAndUnlocks.GetHighScoreToUnlockThisDungeon(i) <= menuManager.dungeonsHighScoresAndUnlocks.GetThisDungeonHighScore(gameLevel-1))
                 {
                     if(menuManager.dungeonsHighScoresAndUnlocks.GetIfThisDungeonIsUnlocked(i) == false)
                     {
@@ -175,16 +175,16 @@ public class CheckForUnlocks : MonoBehaviour
         }
         
 
-        bool tBest = true;
+        bool allCharactersUnlocked = true;
 
         for (int i = 0; i < 10; i++)
         {
             if(!menuManager.gameAndCharacterData.thisCharacterUnlocked[i])
             {
-                tBest = false;
+                allCharactersUnlocked = false;
             }
         }
-        if(tBest == true)
+        if(allCharactersUnlocked == true)
         {
             //UNLOCK special dungeon
 

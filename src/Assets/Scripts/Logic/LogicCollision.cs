@@ -254,12 +254,12 @@ public class LogicCollision : MonoBehaviour
     {
         otherCard.cardDied = true;
         graphics.ExecuteCardAnimationForThisCardData(otherCard, new CardAnimationInstruction(CardGraphics.AnimationType.RECIEVED_DAMAGE_AND_DIED));
-        var requre = GetCharacterSubTypeDependingOnConversionCard(otherCard.cardSubType);
-        if(characterCard.cardSubType != requre)
+        var newCharacterSubType = GetCharacterSubTypeDependingOnConversionCard(otherCard.cardSubType);
+        if(characterCard.cardSubType != newCharacterSubType)
         {
             SingletonMono<Sound>.Instance.PlayTeleportSound();
             
-            characterCard.cardSubType = requre;
+            characterCard.cardSubType = newCharacterSubType;
             levelControl.AssignCollisionForChosenCharacter(characterCard.cardSubType);
             var newCharacterID = menuManager.GetCharacterIdBySybType(characterCard.cardSubType);
             characterCard.maxHealth = levelControl.gameAndCharacterData.characterLevels[newCharacterID] + levelControl.gameAndCharacterData.characterREALBaseHealth[newCharacterID];
