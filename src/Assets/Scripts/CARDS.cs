@@ -134,7 +134,7 @@ public class CARDS : MonoBehaviour {
         } else if (hpIncreaseList.Contains(subType)) {
             return CardType.MAX_HEALTH_INCREASE;
         } else {
-            PrintWrapper.Print("ERROR: could not determine subtype from type");
+            Debug.Log("ERROR: could not determine subtype from type");
             return CardType.NULL;
         }
     }
@@ -353,7 +353,7 @@ public class CARDS : MonoBehaviour {
                 return CardSubType.CHARACTER_GRENADIER;
                 break;
         }
-        PrintWrapper.Print("ERROR: invalide character id");
+        Debug.Log("ERROR: invalide character id");
         return CardSubType.CHARACTER_KNIGHT;
     }
 
@@ -1541,7 +1541,7 @@ public class CARDS : MonoBehaviour {
                 break;
 
             default:
-                PrintWrapper.Print("ERROR: wrong input to method, subtype provided: " + cardSubType);
+                Debug.Log("ERROR: wrong input to method, subtype provided: " + cardSubType);
                 return new Vector2(0, 0);
                 break;
 

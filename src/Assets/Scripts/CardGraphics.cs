@@ -1202,7 +1202,7 @@ public class CardGraphics : MonoBehaviour
         }
         else
         {
-            if (thisCardData.cardSubType != CARDS.CardSubType.ORE) PrintWrapper.Print("ERROR! this should be ore");
+            if (thisCardData.cardSubType != CARDS.CardSubType.ORE) Debug.Log("ERROR! this should be ore");
             switch (thisCardData.oreStage)
             {
                 case 5:
@@ -1237,7 +1237,7 @@ public class CardGraphics : MonoBehaviour
         }
         else
         {
-            if (thisCardData.cardSubType != CARDS.CardSubType.ORE_B) PrintWrapper.Print("ERROR! this should be rubies ore");
+            if (thisCardData.cardSubType != CARDS.CardSubType.ORE_B) Debug.Log("ERROR! this should be rubies ore");
             switch (thisCardData.oreStage)
             {
                 case 5:
@@ -1272,7 +1272,7 @@ public class CardGraphics : MonoBehaviour
             return;
         }
 
-        if (thisCardData.cardSubType != CARDS.CardSubType.GOBLIN) PrintWrapper.Print("ERROR! this should be goblin");
+        if (thisCardData.cardSubType != CARDS.CardSubType.GOBLIN) Debug.Log("ERROR! this should be goblin");
 
         mainSpriteRenderer.sprite = Resources.Load<Sprite>("Textures/Cards/" + thisCardData.cardSubType);
 
@@ -1528,7 +1528,7 @@ public class CardGraphics : MonoBehaviour
             if (value <= 1) value = 1;
             if (!cards.BombsList.Contains(thisCardData.cardSubType))
             {
-                PrintWrapper.Print("ERROR: should only be called for bombs");
+                Debug.Log("ERROR: should only be called for bombs");
                 return;
             }
             string outcome = "Textures/Cards/" + thisCardData.cardSubType + "_" + value;
@@ -1849,7 +1849,7 @@ public class CardGraphics : MonoBehaviour
         {
             magicAnimationObject = SingletonMono<PrefabAndTextureHolder>.Instance.GetHealingShooting();
         }
-        else PrintWrapper.Print("ERROR: wrong type");
+        else Debug.Log("ERROR: wrong type");
         if (direction == LevelControl.Direction.RIGHT)
         {
             rotation = new Vector3(0, 0, 270);

@@ -102,7 +102,7 @@ public class GameAndCharacterData
         }
         catch (Exception e)
         {
-            PrintWrapper.Print("Error loading main save file");
+            Debug.Log("Error loading main save file");
             loadFileWasSuccessful1 = false;
             saveFileCouldNotBeRead = (e is IOException || e is UnauthorizedAccessException) && File.Exists(Application.persistentDataPath + "/gameSave.dat");
             Analytics.CustomEvent("Load1Error");
@@ -135,7 +135,7 @@ public class GameAndCharacterData
         }
         catch
         {
-            PrintWrapper.Print("ERROR: save 1 failed");
+            Debug.Log("ERROR: save 1 failed");
             Analytics.CustomEvent("Save1Error");
         }
     }
@@ -154,7 +154,7 @@ public class GameAndCharacterData
     public void CopyDataFromSerializedData(SerializedData serializedData)
     {
 
-        PrintWrapper.Print("firstLaunch = " + firstLaunch);
+        Debug.Log("firstLaunch = " + firstLaunch);
         firstLaunch = serializedData.firstLaunch;
         sounIsOn = serializedData.sounIsOn;
         musicIsOn = serializedData.musicIsOn;
@@ -251,7 +251,7 @@ public class GameAndCharacterData
 
     void SetDefaultValues()
     {
-        PrintWrapper.Print("Setting default values");
+        Debug.Log("Setting default values");
         if (!PlayerPrefs.HasKey("oneForFullscreenAndZeroForWindowed"))
         {
             PlayerPrefs.SetInt("oneForFullscreenAndZeroForWindowed", 1);

@@ -159,7 +159,7 @@ public class Graphics1 : MonoBehaviour
             }
             else
             {
-                PrintWrapper.Print("ERROR: cardsGameObjectList contains null gameObject");
+                Debug.Log("ERROR: cardsGameObjectList contains null gameObject");
                 cardsGameObjectList.Remove(go);
             }
             
@@ -275,7 +275,7 @@ public class Graphics1 : MonoBehaviour
 
                 if(!found)
                 {
-                    PrintWrapper.Print("ERROR: there sould be card object here!");
+                    Debug.Log("ERROR: there sould be card object here!");
                     CreateCardGameObjectAndAssignItToList(0f, cardData, false);
                 }
             }
@@ -311,7 +311,7 @@ public class Graphics1 : MonoBehaviour
 
             if (!inCardList)
             {
-                PrintWrapper.Print("ERROR: there is a card with cardData that is not in cardData array");
+                Debug.Log("ERROR: there is a card with cardData that is not in cardData array");
                 cardToDestroy = card;
             }
         }
@@ -325,7 +325,7 @@ public class Graphics1 : MonoBehaviour
             {
                 if(card1.GetComponent<CardGraphics>().thisCardData == cardData0 && card1 != card0)
                 {
-                    PrintWrapper.Print("ERROR: two cards with the same CardData!");
+                    Debug.Log("ERROR: two cards with the same CardData!");
                     cardToDestroy = card1;
                 }
             }
@@ -337,7 +337,7 @@ public class Graphics1 : MonoBehaviour
         {
             if(!cardsGameObjectList.Contains(go))
             {
-                PrintWrapper.Print("ERROR: card on the scene but not in the card gameobject list!");
+                Debug.Log("ERROR: card on the scene but not in the card gameobject list!");
                 cardToDestroy = go;
             }
         }
@@ -360,17 +360,17 @@ public class Graphics1 : MonoBehaviour
         //debug print
         if (objectsList.Length > rowWidth * columnWidth)
         {
-            PrintWrapper.Print("ERROR: too many cards on the screen");
-            PrintWrapper.Print("amount of cards in the card object list = " 
+            Debug.Log("ERROR: too many cards on the screen");
+            Debug.Log("amount of cards in the card object list = " 
                 + cardsGameObjectList.Count);
-            PrintWrapper.Print("amount of cards in the card data array = "               
+            Debug.Log("amount of cards in the card data array = "               
                 + levelControl.logicData.cardsDataArray.Length);
         }
 
         if (cardToDestroy != null)
         {
             //destroy a card
-            PrintWrapper.Print("destroying bad gameobject");
+            Debug.Log("destroying bad gameobject");
             cardsGameObjectList.Remove(cardToDestroy);
             Destroy(cardToDestroy);
 
@@ -380,7 +380,7 @@ public class Graphics1 : MonoBehaviour
 
     public void ShowStartNewGameTableWhenCharacterFinishesDying()
     {
-        PrintWrapper.Print("main card died!");
+        Debug.Log("main card died!");
         
        
         
@@ -470,8 +470,8 @@ public class Graphics1 : MonoBehaviour
         int column = characterCardData.column;
 
         GameObject chacterCardGameObject = GetGameObjectWithThisCardData(characterCardData);
-        PrintWrapper.Print("row and column for testing: " + chacterCardGameObject);
-        PrintWrapper.Print("row and column for testing: " + chacterCardGameObject.GetComponent<CardGraphics>());
+        Debug.Log("row and column for testing: " + chacterCardGameObject);
+        Debug.Log("row and column for testing: " + chacterCardGameObject.GetComponent<CardGraphics>());
 
         GameObject mainSpriteContainer = chacterCardGameObject.GetComponent<CardGraphics>().mainSpriteContainer;
 

@@ -82,49 +82,49 @@ public class LevelControl : MonoBehaviour
 
         if (level == 8)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на рыцаря");
+            Debug.Log("для этого уровня персонаж заменен на рыцаря");
             charSubType = CARDS.CardSubType.CHARACTER_KNIGHT;
         }
 
         if (level == 9)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на волшебницу");
+            Debug.Log("для этого уровня персонаж заменен на волшебницу");
             charSubType = CARDS.CardSubType.CHARACTER_MAGE;
         }
 
         if (level == 10)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на викинга");
+            Debug.Log("для этого уровня персонаж заменен на викинга");
             charSubType = CARDS.CardSubType.CHARACTER_VIKING;
         }
 
         if (level == 11)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на наемницу");
+            Debug.Log("для этого уровня персонаж заменен на наемницу");
             charSubType = CARDS.CardSubType.CHARACTER_ROGUE;
         }
 
         if (level == 12)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на вампира");
+            Debug.Log("для этого уровня персонаж заменен на вампира");
             charSubType = CARDS.CardSubType.CHARACTER_VAMPIRE;
         }
 
         if (level == 13)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на кактуса");
+            Debug.Log("для этого уровня персонаж заменен на кактуса");
             charSubType = CARDS.CardSubType.CHARACTER_CACTUS;
         }
 
         if (level == 14)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на вора");
+            Debug.Log("для этого уровня персонаж заменен на вора");
             charSubType = CARDS.CardSubType.CHARACTER_THIEF;
         }
 
         if (level == 15)
         {
-            PrintWrapper.Print("для этого уровня персонаж заменен на кузнеца");
+            Debug.Log("для этого уровня персонаж заменен на кузнеца");
             charSubType = CARDS.CardSubType.CHARACTER_BLACKSMITH;
         }
 
@@ -380,7 +380,7 @@ public class LevelControl : MonoBehaviour
     {
         if (logicData.characterCardData.health < 1)
         {
-            PrintWrapper.Print("Game over!");
+            Debug.Log("Game over!");
             GameOver();
         }
     }
@@ -491,7 +491,7 @@ public class LevelControl : MonoBehaviour
         {
             if (cardData != logicData.characterCardData)
             {
-                PrintWrapper.Print("swapping cards after long press");
+                Debug.Log("swapping cards after long press");
                 logicPowers.CardClickedToTeleport(cardData);
                 logicCheckForThreeCoinsInARow.CheckForMatchingRowsAndColumns();
                 CheckIfGameIsOver();

@@ -16,7 +16,7 @@ public class LevelSaveLoad {
     public void Save() {
         BinaryFormatter formatter = new BinaryFormatter();
 
-        PrintWrapper.Print("save location = " + Application.persistentDataPath);
+        Debug.Log("save location = " + Application.persistentDataPath);
 
         using (FileStream file = File.Create(Application.persistentDataPath + "/levelSave.dat")) //create file with this name
             formatter.Serialize(file, levelControl.logicData); //serialize data to the file
@@ -30,7 +30,7 @@ public class LevelSaveLoad {
         using (FileStream file = File.Open(Application.persistentDataPath + "/levelSave.dat", FileMode.Open))
             logicData = (LogicData)formatter.Deserialize(file);
 
-       PrintWrapper.Print("LoadLogicData finished!");
+       Debug.Log("LoadLogicData finished!");
 
         return logicData;
     }

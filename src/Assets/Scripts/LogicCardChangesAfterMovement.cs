@@ -478,7 +478,7 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
         for (int i = 0; i < rowWidth; i++) {
             for (int j = 0; j < columnWidth; j++) {
                 if (levelControl.logicData.cardsDataArray[i, j].cardSubType == CARDS.CardSubType.EVIL_VAMPIRE) {
-                    PrintWrapper.Print("evil vampire detected");
+                    Debug.Log("evil vampire detected");
                     int otherRow = UnityEngine.Random.Range(0, rowWidth);
                     int otherColumn = UnityEngine.Random.Range(0, columnWidth);
                     if (i == otherRow && j == otherColumn) {//force to swap with another card
@@ -649,7 +649,7 @@ public class LogicCardChangesAfterMovement : MonoBehaviour {
             if (!cardData.wasPoisonedOnThisStep) {
                 if (cardData.poisonTimer > 0) {
                     cardData.poisonTimer -= 1;
-                    PrintWrapper.Print("changing poisoned character health");
+                    Debug.Log("changing poisoned character health");
                     if (cardData.health > 1) {
                         cardData.health--;
                         graphics.ExecuteCardAnimationForThisCardData(cardData, new CardAnimationInstruction(

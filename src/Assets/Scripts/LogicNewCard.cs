@@ -66,49 +66,49 @@ public class LogicNewCard : MonoBehaviour {
 		cardData.cardSubType = cards.GetCharacterSubTypeBasedOnID (characterIndex);
 		
 		if (levelControl.currentLevel == 8) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на рыцаря");
+			Debug.Log ("для этого уровня персонаж заменен на рыцаря");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_KNIGHT;
 			cardData.maxHealth = gameAndCharacterData.characterLevels[0] + gameAndCharacterData.characterREALBaseHealth[0];
 			cardData.health = cardData.maxHealth;
 		}
 		else if (levelControl.currentLevel == 9) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на волшебницу");
+			Debug.Log ("для этого уровня персонаж заменен на волшебницу");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_MAGE;
 			cardData.maxHealth = gameAndCharacterData.characterLevels[1] + gameAndCharacterData.characterREALBaseHealth[1];
 			cardData.health = cardData.maxHealth;			
 		}
 		else if (levelControl.currentLevel == 10) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на викинга");
+			Debug.Log ("для этого уровня персонаж заменен на викинга");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_VIKING;
 			cardData.maxHealth = gameAndCharacterData.characterLevels[2] + gameAndCharacterData.characterREALBaseHealth[2];			
 			cardData.health = cardData.maxHealth;			
 		}
 		else if (levelControl.currentLevel == 11) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на наемницу");
+			Debug.Log ("для этого уровня персонаж заменен на наемницу");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_ROGUE;			
 			cardData.maxHealth = gameAndCharacterData.characterLevels[3] + gameAndCharacterData.characterREALBaseHealth[3];			
 			cardData.health = cardData.maxHealth;			
 		}
 		else if (levelControl.currentLevel == 12) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на вампира");
+			Debug.Log ("для этого уровня персонаж заменен на вампира");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_VAMPIRE;		
 			cardData.maxHealth = gameAndCharacterData.characterLevels[4] + gameAndCharacterData.characterREALBaseHealth[4];			
 			cardData.health = cardData.maxHealth;
 		}	
 		else if (levelControl.currentLevel == 13) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на кактуса");
+			Debug.Log ("для этого уровня персонаж заменен на кактуса");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_CACTUS;	
 			cardData.maxHealth = gameAndCharacterData.characterLevels[5] + gameAndCharacterData.characterREALBaseHealth[5];			
 			cardData.health = cardData.maxHealth;
 		}
 		else if (levelControl.currentLevel == 14) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на вора");
+			Debug.Log ("для этого уровня персонаж заменен на вора");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_THIEF;	
 			cardData.maxHealth = gameAndCharacterData.characterLevels[6] + gameAndCharacterData.characterREALBaseHealth[6];			
 			cardData.health = cardData.maxHealth;
 		}
 		else if (levelControl.currentLevel == 15) {
-			PrintWrapper.Print ("для этого уровня персонаж заменен на кузнеца");
+			Debug.Log ("для этого уровня персонаж заменен на кузнеца");
 			cardData.cardSubType = CARDS.CardSubType.CHARACTER_BLACKSMITH;	
 			cardData.maxHealth = gameAndCharacterData.characterLevels[7] + gameAndCharacterData.characterREALBaseHealth[7];			
 			cardData.health = cardData.maxHealth;	

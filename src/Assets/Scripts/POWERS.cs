@@ -35,7 +35,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_GOLD: return Resources.Load<Sprite>("Textures/Powers/GOLD");
             case (int)POWER_ID.ID_FIRE_SHIELD: return Resources.Load<Sprite>("Textures/Powers/SHIELD_FIRE");
             case (int)POWER_ID.ID_BOMB_SHIELD: return Resources.Load<Sprite>("Textures/Powers/SHIELD_BOMB");
-            default: PrintWrapper.Print("ERROR: wrong power id"); return Resources.Load<Sprite>("Textures/Powers/HEALTH");
+            default: Debug.Log("ERROR: wrong power id"); return Resources.Load<Sprite>("Textures/Powers/HEALTH");
         }
     }
     // активна ли эта способность в игре
@@ -55,7 +55,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_GOLD: return true;
             case (int)POWER_ID.ID_FIRE_SHIELD: return false;
             case (int)POWER_ID.ID_BOMB_SHIELD: return false;
-            default: PrintWrapper.Print("ERROR: wrong power id"); return (Resources.Load<Sprite>("Textures/Powers/HEALTH"))!=null;
+            default: Debug.Log("ERROR: wrong power id"); return (Resources.Load<Sprite>("Textures/Powers/HEALTH"))!=null;
         }
     }
     public int GetMaxLevelByPowerID(int powerID)
@@ -74,7 +74,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_GOLD: return (int)PowersMaxLevels.LEVELS_PICKUP_MORE_GOLD;
             case (int)POWER_ID.ID_FIRE_SHIELD: return (int)PowersMaxLevels.LEVELS_FIRE_SHIELD;
             case (int)POWER_ID.ID_BOMB_SHIELD: return (int)PowersMaxLevels.LEVELS_BOMB_SHIELD;
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 5;
+            default: Debug.Log("ERROR: wrong power id"); return 5;
         }
     }
     // время перезарядки способности
@@ -119,7 +119,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_BOMB_SHIELD:
                 int[] arr12 = { 10, 10, 10, 10, 10, 10, 10 };
                 return arr12[powerLevel - 1];
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 5;
+            default: Debug.Log("ERROR: wrong power id"); return 5;
         }
     }
     // сила способности
@@ -164,7 +164,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_BOMB_SHIELD:
                 int[] arr12 = { 1, 2, 3, 4, 5, 6, 7 };
                 return arr12[powerLevel - 1];
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 5;
+            default: Debug.Log("ERROR: wrong power id"); return 5;
         }
     }
     // сколько стоит улучшение способности с этого уровня
@@ -209,7 +209,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_BOMB_SHIELD:
                 int[] arr12 = { 5000, 7000, 15000, 20000, 20000, 20000, 20000 };
                 return arr12[powerLevel - 1];
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 5;
+            default: Debug.Log("ERROR: wrong power id"); return 5;
         }
     }
     // подземелье, которое нужно пройти, чтобы открыть доступ к покупке способности
@@ -229,7 +229,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_GOLD: return 6;
             case (int)POWER_ID.ID_FIRE_SHIELD: return 9;
             case (int)POWER_ID.ID_BOMB_SHIELD: return 10;
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 1;
+            default: Debug.Log("ERROR: wrong power id"); return 1;
         }
     }
     public int GetScoreToUnlockThisPower(int powerID)
@@ -248,7 +248,7 @@ public class POWERS : MonoBehaviour {
             case (int)POWER_ID.ID_GOLD: return 1800;
             case (int)POWER_ID.ID_FIRE_SHIELD: return 1200;
             case (int)POWER_ID.ID_BOMB_SHIELD: return 2000;
-            default: PrintWrapper.Print("ERROR: wrong power id"); return 300;
+            default: Debug.Log("ERROR: wrong power id"); return 300;
         }
     }
 

@@ -92,7 +92,7 @@ public class SharpTextOnStart : MonoBehaviour    //Attach this script below to a
         if(charSizeToChange  > 0  && charSizeToChange  < 1000)
             textMesh.characterSize = charSizeToChange;
         else
-            PrintWrapper.Print("ERROR: wrong text size");
+            Debug.Log("ERROR: wrong text size");
     }
 
     #endregion Sharp Text Methods

@@ -16,13 +16,13 @@ public class LogicHelperMethods : MonoBehaviour {
     {
         if (thisCard == null)
         {
-            PrintWrapper.Print("ERROR: tried to get direction from null card");
+            Debug.Log("ERROR: tried to get direction from null card");
 			return null;
         }
 
         if (!CanIMoveInThisDirectionFromThisCardWithoutGoingOutOfTheArrayBoundaries(thisCard, direction))
         {
-            PrintWrapper.Print("ERROR: trying to get the card data with the coordinates out of the array boundaries");
+            Debug.Log("ERROR: trying to get the card data with the coordinates out of the array boundaries");
 			return null;
         }
 
@@ -282,7 +282,7 @@ public class LogicHelperMethods : MonoBehaviour {
             newDirection = GetNewDirectionClockwise(newDirection);
         }
 
-        PrintWrapper.Print("ERROR: card was not found");
+        Debug.Log("ERROR: card was not found");
 		return null;
         
     }

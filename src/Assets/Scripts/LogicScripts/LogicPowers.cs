@@ -429,7 +429,7 @@ public class LogicPowers : MonoBehaviour {
                         }
                     }
                     else{
-                        PrintWrapper.Print("ERROR: card in card array should not be null at this point");
+                        Debug.Log("ERROR: card in card array should not be null at this point");
                     }
                 }
             }
@@ -474,7 +474,7 @@ public class LogicPowers : MonoBehaviour {
                         }
                     }
                     else{
-                        PrintWrapper.Print("ERROR: card in card array should not be null at this point");
+                        Debug.Log("ERROR: card in card array should not be null at this point");
                     }
                 }
             }

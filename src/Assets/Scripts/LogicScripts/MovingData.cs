@@ -27,10 +27,10 @@ public class MovingData{
 
     public void PrintCurrentDataForTesting()
     {
-        PrintWrapper.Print("newCardPos = " + newCardPos);
+        Debug.Log("newCardPos = " + newCardPos);
         for (int i = 0; i < 3; i++){
-            PrintWrapper.Print(i + ") card before movement = " + arrayOfCardsCoordinatesBeforeMovement[i]);
-            PrintWrapper.Print(i + ") direction = " + directionArray[i].ToString());
+            Debug.Log(i + ") card before movement = " + arrayOfCardsCoordinatesBeforeMovement[i]);
+            Debug.Log(i + ") direction = " + directionArray[i].ToString());
         }
     }
 } 
