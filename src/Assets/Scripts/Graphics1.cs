@@ -85,9 +85,9 @@ public class Graphics1 : MonoBehaviour
 
     }
 
-    IEnumerator TurnAllCardsAfterDelay(float delay1)
+    IEnumerator TurnAllCardsAfterDelay(float delay)
     {
-        yield return new WaitForSeconds(delay1);
+        yield return new WaitForSeconds(delay);
 
         //this turns all card faces here in the next line
         foreach (GameObject card in cardsGameObjectList)
@@ -95,8 +95,8 @@ public class Graphics1 : MonoBehaviour
             CardGraphics cardGraphics = card.GetComponent<CardGraphics>();
 
             //this gode gives a delay between rows and columns, and then calles the cards to ShowTurnAnimationWithDelay method
-            float delay2 = cardGraphics.thisCardData.row / 5f + cardGraphics.thisCardData.column / 12f;
-            cardGraphics.ShowTurnAnimationWithDelay(delay2);
+            float cardDelay = cardGraphics.thisCardData.row / 5f + cardGraphics.thisCardData.column / 12f;
+            cardGraphics.ShowTurnAnimationWithDelay(cardDelay);
         }
     }
 
@@ -201,11 +201,11 @@ public class Graphics1 : MonoBehaviour
     {
         StartCoroutine(DestroyAllCardsOnGameOver(delay, level, score));
     }
-    IEnumerator DestroyAllCardsOnGameOver(float delay1, int level, int score)
+    IEnumerator DestroyAllCardsOnGameOver(float delay, int level, int score)
     {
-        yield return new WaitForSeconds(delay1);
+        yield return new WaitForSeconds(delay);
 
-        float delay = 0.1f;
+        float dyingDelay = 0.1f;
         foreach (GameObject card in cardsGameObjectList)
         {
             //check character card first, to know when game ends
@@ -213,14 +213,14 @@ public class Graphics1 : MonoBehaviour
             cardGraphics.StopAllCoroutinesOfThisCard();
             if (cardGraphics.thisCardData.cardType != CARDS.CardType.CHARACTER)
             {
-                cardGraphics.AnimateCardDying(delay);
+                cardGraphics.AnimateCardDying(dyingDelay);
                 if (levelControl.logicData.rowWidth == 3)
                 {
-                    delay += 0.14f;
+                    dyingDelay += 0.14f;
                 }
                 else
                 {
-                    delay += 0.07f;
+                    dyingDelay += 0.07f;
                 }
             }
             else

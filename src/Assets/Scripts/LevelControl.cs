@@ -353,16 +353,16 @@ public class LevelControl : MonoBehaviour
     {
         // для анимаций с золотом. надо сделать так, чтобы сначала луч анимации кончился и тогда пересчет и анимации начались.
         float delay = 0f;
-        float delay2 = 0f;
+        float powersDelay = 0f;
 
         // чтобы поменялись данные карт
         logicCardChangesAfterMovement.ChangeAllCardsDataAfterMovementIsFinished(ref delay);
-        logicPowers.ActivatePowersIfTimersAreZero(ref delay2);
+        logicPowers.ActivatePowersIfTimersAreZero(ref powersDelay);
 
 
         CheckForCardsConsistency();
         CheckIfGameIsOver();
-        StartCoroutine(SwitchToWaitingAfterDelay(Mathf.Max(delay2, delay)));
+        StartCoroutine(SwitchToWaitingAfterDelay(Mathf.Max(powersDelay, delay)));
     }
 
     IEnumerator SwitchToWaitingAfterDelay(float delay)

@@ -907,10 +907,10 @@ public class LogicCollision : MonoBehaviour
 
         for (int t = 0; t < 8; t++)
         {
-            int tmp = Random.Range(t + 1, 8);
+            int randomIndex = Random.Range(t + 1, 8);
             int newPlaceForTheCard = arrayToSwap[t];
-            arrayToSwap[t] = arrayToSwap[tmp];
-            arrayToSwap[tmp] = newPlaceForTheCard;
+            arrayToSwap[t] = arrayToSwap[randomIndex];
+            arrayToSwap[randomIndex] = newPlaceForTheCard;
         }
 
         for (int i = 0; i < 8; i++)

@@ -6,10 +6,10 @@ public class KillAfterTimer : MonoBehaviour {
 	public float seconds = 5;
 
 	void Start () {
-		StartCoroutine (KillKillKill ());
+		StartCoroutine (KillAfterSeconds ());
 	}
 
-	IEnumerator KillKillKill () {
+	IEnumerator KillAfterSeconds () {
 		yield return new WaitForSeconds (seconds);
 		Destroy (this.gameObject);
 	}
